@@ -1,0 +1,58 @@
+/// <summary>
+/// Values run from 1 to 47 with no gaps. None (0) means no window.
+/// </summary>
+public enum EWndID
+{
+    None = 0,
+    UI_Login = 1,
+    UI_CreateRole = 2,
+    UI_AuditionMode = 3,
+    UI_World = 4,
+    UI_DanceLobby = 5,
+    UI_WaitRoom = 6,
+    UI_KTVMode = 7,
+    UI_BubbleMode = 8,
+    UI_Summarize = 9,
+    UI_ItemBag = 10,
+    UI_GuildLobby = 11,
+    UI_MyGuild = 12,
+    UI_Quest = 13,
+    UI_WeddingHall = 14,
+    UI_WeddingRoom = 15,
+    UI_FireWorks = 16,
+    UI_WeddingStart = 17,
+    UI_Friend = 18,
+    UI_Mail = 19,
+    UI_SelectServer = 20,
+    UI_Vip = 21,
+    UI_SignIn = 22,
+    UI_Rank = 23,
+    UI_MomoMall = 24,
+    UI_ShoppingCart = 25,
+    UI_GameSetting = 26,
+    UI_Chest = 27,
+    UI_Exchange = 28,
+    UI_NoviceTeach = 29,
+    UI_ActivityCenter = 30,
+    UI_Recharge = 31,
+    UI_Roulette = 32,
+    UI_ShowBigPhoto = 33,
+    UI_ActivityFirstRecharge = 34,
+    UI_StarDance = 35,
+    UI_BeatupMode = 36,
+    UI_DailyActivity = 37,
+    UI_SecretZone = 38,
+    UI_Puzzle = 39,
+    UI_CoupleDate = 40,
+    UI_MMVIP = 41,
+    UI_GuildBattle = 42,
+    UI_MonthCard = 43,
+    UI_GuildBoss = 44,
+    UI_SummarizeBoss = 45,
+    UI_Exhibition = 46,
+    /// <summary>
+    /// Append new windows after the highest value. Existing numbers may be stored or sent
+    /// elsewhere.
+    /// </summary>
+    UI_Achievement = 47,
+}
