@@ -1,0 +1,6 @@
+/// <summary>
+/// AchievementLogic.
+/// </summary>
+public class AchievementLogic
+{
+}

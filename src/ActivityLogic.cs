@@ -1,0 +1,6 @@
+/// <summary>
+/// The activities: their state notices and reward claims.
+/// </summary>
+public class ActivityLogic : LogicModule
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// AnimationLoader.
+/// </summary>
+public static class AnimationLoader
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// BgMusicManager.
+/// </summary>
+public class BgMusicManager
+{
+}

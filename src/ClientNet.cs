@@ -1,0 +1,6 @@
+/// <summary>
+/// ClientNet.
+/// </summary>
+public static class ClientNet
+{
+}

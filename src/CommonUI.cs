@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The shared controls that every window attaches or calls.
+/// </summary>
+public class CommonUI : MonoBehaviour
+{
+}

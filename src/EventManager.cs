@@ -1,0 +1,6 @@
+/// <summary>
+/// EventManager.
+/// </summary>
+public static class EventManager
+{
+}

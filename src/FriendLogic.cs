@@ -1,0 +1,6 @@
+/// <summary>
+/// FriendLogic.
+/// </summary>
+public class FriendLogic
+{
+}

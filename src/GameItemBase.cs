@@ -1,0 +1,8 @@
+using Protocols;
+
+/// <summary>
+/// One item or resource of a reward.
+/// </summary>
+public abstract class GameItemBase
+{
+}

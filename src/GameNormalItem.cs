@@ -1,0 +1,6 @@
+/// <summary>
+/// An item of a reward.
+/// </summary>
+public class GameNormalItem : GameItemBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A resource (money, points) of a reward.
+/// </summary>
+public class GameResourceItem : GameItemBase
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// GlobalDefine.
+/// </summary>
+public static class GlobalDefine
+{
+}

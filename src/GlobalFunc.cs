@@ -1,0 +1,6 @@
+/// <summary>
+/// GlobalFunc.
+/// </summary>
+public static class GlobalFunc
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// ItemBagLogic.
+/// </summary>
+public class ItemBagLogic
+{
+}

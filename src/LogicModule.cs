@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of the logic singletons: each attaches the processers of its messages.
+/// </summary>
+public abstract class LogicModule
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// LoginLogic.
+/// </summary>
+public class LoginLogic
+{
+}

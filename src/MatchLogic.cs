@@ -1,0 +1,6 @@
+/// <summary>
+/// MatchLogic.
+/// </summary>
+public class MatchLogic
+{
+}

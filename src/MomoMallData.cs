@@ -1,0 +1,6 @@
+/// <summary>
+/// MomoMallData.
+/// </summary>
+public class MomoMallData
+{
+}

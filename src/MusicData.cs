@@ -1,0 +1,6 @@
+/// <summary>
+/// MusicData.
+/// </summary>
+public static class MusicData
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// NetWaitControl.
+/// </summary>
+public static class NetWaitControl
+{
+}

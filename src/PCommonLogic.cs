@@ -1,0 +1,6 @@
+/// <summary>
+/// PCommonLogic.
+/// </summary>
+public static class PCommonLogic
+{
+}

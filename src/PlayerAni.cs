@@ -1,0 +1,6 @@
+/// <summary>
+/// PlayerAni.
+/// </summary>
+public class PlayerAni
+{
+}

@@ -1,0 +1,9 @@
+namespace Protocols
+{
+    /// <summary>
+    /// One whole message: its id and its decoded body.
+    /// </summary>
+    public class Protocol
+    {
+    }
+}

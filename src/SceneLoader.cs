@@ -1,0 +1,6 @@
+/// <summary>
+/// SceneLoader.
+/// </summary>
+public static class SceneLoader
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// SceneLoadingControl.
+/// </summary>
+public static class SceneLoadingControl
+{
+}

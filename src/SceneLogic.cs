@@ -1,0 +1,6 @@
+/// <summary>
+/// SceneLogic.
+/// </summary>
+public class SceneLogic
+{
+}

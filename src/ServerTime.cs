@@ -1,0 +1,6 @@
+/// <summary>
+/// ServerTime.
+/// </summary>
+public class ServerTime
+{
+}

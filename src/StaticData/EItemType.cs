@@ -1,0 +1,8 @@
+namespace StaticData
+{
+    public enum EItemType
+    {
+        None = 0,
+        Max,
+    }
+}

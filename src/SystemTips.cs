@@ -1,0 +1,6 @@
+/// <summary>
+/// SystemTips.
+/// </summary>
+public static class SystemTips
+{
+}

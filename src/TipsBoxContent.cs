@@ -1,0 +1,6 @@
+/// <summary>
+/// TipsBoxContent.
+/// </summary>
+public class TipsBoxContent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// UIManager.
+/// </summary>
+public static class UIManager
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the windows that UIManager opens.
+/// </summary>
+public abstract class UIWindow : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// WaitRoomLogic.
+/// </summary>
+public class WaitRoomLogic
+{
+}
