@@ -161,7 +161,7 @@ public class TConsumptionElem : MonoBehaviour
             trans.localPosition = Vector3.zero;
             trans.localScale = Vector3.one;
             // A reward of any other catalogue leaves its view showing whatever it held before.
-            if (m_UpgradeRewards[i].catalog == EItemCatalogues.ITEM)
+            if (m_UpgradeRewards[i].catalog == EItemCatalogues.Normal)
             {
                 var reward = m_UpgradeRewards[i] as GameNormalItem;
                 item.InitItem(new CommonItemInfo
@@ -237,12 +237,12 @@ public class TOnlineContent : ActivityDetailBase
 
     void OnEnable()
     {
-        EventManager.AddL2UEventListener("L2U_PlayerActivityTotalOnlineStateNtf ", HandleActivityTotalOnlineStateNtf);
+        EventManager.AddL2UEventListener("L2U_PlayerActivityTotalOnlineStateNtf", HandleActivityTotalOnlineStateNtf);
     }
 
     void OnDisable()
     {
-        EventManager.RemoveL2UEventListener("L2U_PlayerActivityTotalOnlineStateNtf ", HandleActivityTotalOnlineStateNtf);
+        EventManager.RemoveL2UEventListener("L2U_PlayerActivityTotalOnlineStateNtf", HandleActivityTotalOnlineStateNtf);
         // Writes the locally counted seconds back, so the next open starts from them instead of
         // from the last server value.
         ActivityLogic.Instance.GetActivityData().TotalOnlineData.CurTotalOnlineSeconds = (int)m_CurOnlineSeconds;
@@ -487,7 +487,7 @@ public class TOnlineElem : MonoBehaviour
             trans.localPosition = Vector3.zero;
             trans.localScale = Vector3.one;
             // A reward of any other catalogue leaves its view showing whatever it held before.
-            if (m_UpgradeRewards[i].catalog == EItemCatalogues.ITEM)
+            if (m_UpgradeRewards[i].catalog == EItemCatalogues.Normal)
             {
                 var reward = m_UpgradeRewards[i] as GameNormalItem;
                 item.InitItem(new CommonItemInfo

@@ -153,7 +153,7 @@ public class ActivityTRechargeElem : MonoBehaviour
             trans.localPosition = Vector3.zero;
             trans.localScale = Vector3.one;
             // A reward of any other catalogue leaves its view showing whatever it held before.
-            if (m_UpgradeRewards[i].catalog == EItemCatalogues.ITEM)
+            if (m_UpgradeRewards[i].catalog == EItemCatalogues.Normal)
             {
                 var reward = m_UpgradeRewards[i] as GameNormalItem;
                 item.InitItem(new CommonItemInfo

@@ -3,4 +3,10 @@
 /// </summary>
 public class CommonItemInfo
 {
+    public int ItemId;
+    public int Count;
+    /// <summary>
+    /// Seconds left; 0 for ever.
+    /// </summary>
+    public int LeftTime;
 }

@@ -8,4 +8,5 @@ public enum EUIState
     Loading = 2,
     Waiting = 3,
     AlreadyHide = 4,
+    Show = 5,
 }

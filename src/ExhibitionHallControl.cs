@@ -137,7 +137,7 @@ public class ExhibitionHallControl : UIWindow
 
     public void OnClickCloseBtn()
     {
-        if (GlobalDefine.s_CurPlayerLocation == PlayerLocation.LOCATION_WORLD)
+        if (GlobalDefine.s_CurPlayerLocation == EPlayerLocation.WORLD)
         {
 			UIManager.HideUI(EWndID.UI_Exhibition);
             var scene = MSceneBehaviour.Current.GetComponent<WorldScene>();

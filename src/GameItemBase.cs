@@ -5,4 +5,5 @@ using Protocols;
 /// </summary>
 public abstract class GameItemBase
 {
+    public EItemCatalogues catalog;
 }

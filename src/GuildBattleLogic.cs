@@ -136,7 +136,7 @@ public class GuildBattleLogic : LogicModule
             worldScene.ReFreshBuildingStaus();
         }
 
-        if (lobbyFlag != EWndID.NULL)
+        if (lobbyFlag != EWndID.None)
         {
             itor = UIManager.ShowUIAsync(lobbyFlag);
 

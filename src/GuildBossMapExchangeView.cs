@@ -10,7 +10,7 @@ public class GuildBossMapExchangeView : MonoBehaviour
 	[SerializeField]
 	private Toggle[] m_RewardGroupToggles;
 	[SerializeField]
-	private GBossFragmentExchangeInfo m_BossFragmentExchangeInfo;
+	private GBossPersonalRconInfo m_BossFragmentExchangeInfo;
 
 	public void ShowView(GuildBossPlayerOpenRewardUiRsp rsp)
 	{

@@ -3,4 +3,16 @@
 /// </summary>
 public abstract class LogicModule
 {
+    public virtual void RegistLogicMsg()
+    {
+    }
+
+    public virtual void ClearLogicData()
+    {
+    }
+
+    protected void AttachLogicMsgProcesser(ushort protoId, NetMsgProcesser processer)
+    {
+        ClientNet.AttachMsgProcesser(protoId, processer);
+    }
 }

@@ -1,6 +1,15 @@
 /// <summary>
-/// LoginLogic.
+/// The login session: what the platform account tells about the local player.
 /// </summary>
 public class LoginLogic
 {
+    public static LoginLogic loginLogic = new LoginLogic();
+
+    private MMUserData m_MMUseData = new MMUserData();
+
+    //陌陌账号信息
+    public MMUserData MMUseData
+    {
+        get { return m_MMUseData; }
+    }
 }

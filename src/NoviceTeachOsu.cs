@@ -179,7 +179,7 @@ public class NoviceTeachOsu : NoviceTeachMatchBase
                 m_fOsuMarkTime -= m_fOsuRoundTime;
                 // 结算洋流标记
                 var eRankType = m_OsuMatchMark.HandleOsuRound();
-                UpdatePlayerAni(eRankType);
+                UpdateDanceAni(eRankType);
             }
             else
             {
@@ -298,7 +298,7 @@ public class NoviceTeachOsu : NoviceTeachMatchBase
     {
         m_ShowTime.gameObject.SetActive(true);
         MSceneBehaviour.Current.OnBeginShowTime();
-        PlayShowTimeClip();
+        ShowTimeClipPlay();
         // Fades the banner to transparent over 3 seconds; the callback restores alpha so the next
         // show time starts fully visible.
         TweenAlpha.Tween(m_ShowTime.gameObject, 0f, EaseType.Linear, LoopType.None, 3f, OnOsuShowTimeFade);

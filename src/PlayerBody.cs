@@ -695,7 +695,7 @@ public class PlayerBody : MonoBehaviour
                 clothBodyFigure.BodyType == StaticData.EItemType.Cloth_Coat ||
                 clothBodyFigure.BodyType == StaticData.EItemType.Cloth_Hand)
             {
-                Body_Surface body = (Body_Surface)m_szBodyFigure[(int)StaticData.EItemType.Cloth_Scarf];
+                Body_Surface body = (Body_Surface)m_szBodyFigure[(int)StaticData.EItemType.Surface_Shirt];
                 if (body != null && body.SurfaceBodyMaterial != null)
                 {
                     clothBodyFigure.ChangeBodySurface(body.SurfaceBodyMaterial);
@@ -707,7 +707,7 @@ public class PlayerBody : MonoBehaviour
                 clothBodyFigure.BodyType == StaticData.EItemType.Cloth_Pant ||
                 clothBodyFigure.BodyType == StaticData.EItemType.Cloth_Shoes)
             {
-                Body_Surface body = (Body_Surface)m_szBodyFigure[(int)StaticData.EItemType.Cloth_Stocking];
+                Body_Surface body = (Body_Surface)m_szBodyFigure[(int)StaticData.EItemType.Surface_Sock];
                 if (body != null && body.SurfaceBodyMaterial != null)
                 {
                     clothBodyFigure.ChangeLegSurface(body.SurfaceBodyMaterial);

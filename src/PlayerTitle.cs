@@ -286,7 +286,7 @@ public class PlayerTitle : MonoBehaviour {
 	private void SetMaskSexSprite(float playerLevelXSize) 
 	{
 		//设置性别标志
-		if (OwnPlayer.PlayerAttr.AttrData.MaskSex != MaskSexType.None) {
+		if (OwnPlayer.PlayerAttr.AttrData.MaskSex != Protocols.EMaskSex.None) {
 			m_MaskSexSprite.gameObject.SetActive(true);
 			m_MaskSexSprite.sprite = CommonUI.Instance.GetMaskSexSprite(OwnPlayer.PlayerAttr.AttrData.MaskSex);
 			Bounds maskSexSpriteBounds = InverseTransformBounds(m_MaskSexSprite.transform, m_MaskSexSprite.renderer.bounds);

@@ -84,9 +84,7 @@ public class ShoppingCartData
         {
             if (!good.IsNoSell)
             {
-                // This looks up the cart list, not the saved list, so the existing-entry check
-                // here is against the cart.
-                CartGood cartGood = GetCartGoodByGoodId(goodID);
+                CartGood cartGood = GetRecordGoodByGoodId(goodID);
                 if (cartGood == null)
                 {
                     cartGood = new CartGood();

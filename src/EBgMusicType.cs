@@ -1,0 +1,7 @@
+/// <summary>
+/// The background music of a place.
+/// </summary>
+public enum EBgMusicType
+{
+    World = 0,
+}

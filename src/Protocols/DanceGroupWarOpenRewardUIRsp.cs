@@ -1,0 +1,10 @@
+using ProtoBuf;
+
+namespace Protocols
+{
+    [ProtoContract]
+    public class DanceGroupWarOpenRewardUIRsp : ProtoBody
+    {
+        public override ProtoID ID { get { return ProtoID.CMD_DANCEGROUP_WarOpenRewardUIRsp; } }
+    }
+}

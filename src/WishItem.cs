@@ -1,0 +1,6 @@
+/// <summary>
+/// An item on the player's wish list.
+/// </summary>
+public class WishItem
+{
+}
