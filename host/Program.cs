@@ -1,7 +1,6 @@
 // Does Unity's part for the game scripts: sets the paths, creates the GameMain object and runs frames.
 // Usage: dotnet run --project host -- [--data <streaming assets dir>] [--seconds <limit>]
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -38,7 +37,7 @@ static class Program
 
         new GameObject("GameMain").AddComponent<GameMain>();
 
-        var clock = Stopwatch.StartNew();
+        var clock = System.Diagnostics.Stopwatch.StartNew();
 
         while (!stopped && (seconds <= 0 || clock.Elapsed.TotalSeconds < seconds))
         {

@@ -122,35 +122,41 @@ public class GameServer
 
     void Accept()
     {
-        try
+        while (true)
         {
-            while (true)
+            TcpClient client;
+
+            try
             {
-                var session = new ServerSession(m_Listener.AcceptTcpClient());
-                Console.WriteLine("GameServer: client connected");
-
-                lock (m_Lock)
-                {
-                    m_Sessions.Add(session);
-
-                    foreach (Action<ServerSession> handler in m_ConnectHandlers)
-                    {
-                        handler(session);
-                    }
-                }
-
-                var receiveThread = new Thread(Receive);
-                receiveThread.IsBackground = true;
-                receiveThread.Start(session);
+                client = m_Listener.AcceptTcpClient();
             }
-        }
-        catch (SocketException)
-        {
-            // The listener was stopped.
-        }
-        catch (InvalidOperationException)
-        {
-            // Stopped before accepting.
+            catch (SocketException)
+            {
+                // The listener was stopped.
+                return;
+            }
+            catch (InvalidOperationException)
+            {
+                // Stopped before accepting.
+                return;
+            }
+
+            var session = new ServerSession(client);
+            Console.WriteLine("GameServer: client connected");
+
+            lock (m_Lock)
+            {
+                m_Sessions.Add(session);
+
+                foreach (Action<ServerSession> handler in m_ConnectHandlers)
+                {
+                    handler(session);
+                }
+            }
+
+            var receiveThread = new Thread(Receive);
+            receiveThread.IsBackground = true;
+            receiveThread.Start(session);
         }
     }
 

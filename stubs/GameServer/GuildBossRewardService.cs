@@ -4,7 +4,7 @@
 using System.Collections.Generic;
 using Protocols;
 
-static class GuildBossRewardService
+public static class GuildBossRewardService
 {
     public static void Register(GameServer server)
     {

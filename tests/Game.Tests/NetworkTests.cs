@@ -22,9 +22,22 @@ public class NetworkTests : IDisposable
         m_Env.StartGame();
 
         Assert.NotNull(GameMain.maingame);
-        Assert.True(TestEnv.RunFramesUntil(() => GuildBattleLogic.Instance.State == DanceGroupWarPhase.Prepare
-            && PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(EPlayerSettingType.GameSound)));
+        Assert.True(TestEnv.RunFramesUntil(() => GuildBattleLogic.Instance.State == DanceGroupWarPhase.Prepare));
         Assert.Equal(EDGJob.Member, GuildBattleLogic.Instance.Job);
+    }
+
+    [Fact]
+    public void PlayerSettingsPushedAtStartAreStoredAppliedAndTold()
+    {
+        m_Env.StartServer().GetState<PlayerSettingState>().Settings[(byte)EPlayerSettingType.BackgroundMusic] = 0;
+        int told = 0;
+        EventManager.AddL2UEventListener("L2U_PlayerSettings_PlayerSettingNtf", () => told++);
+        m_Env.StartGame();
+
+        Assert.True(TestEnv.RunFramesUntil(() => told == 1));
+        Assert.False(BgMusicManager.Instance.EnableBgMusic);
+        Assert.False(PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(EPlayerSettingType.BackgroundMusic));
+        Assert.True(PlayerSettingsLogic.Instance.GetPlayerSettingsData().GetPlayerSettingsByType(EPlayerSettingType.GameSound));
     }
 
     [Fact]
@@ -51,10 +64,10 @@ public class NetworkTests : IDisposable
         Assert.True(TestEnv.RunFramesUntil(() => GuildBattleLogic.Instance.State == DanceGroupWarPhase.Enroll));
 
         NetWaitControl.StartWaiting(new[] { ProtoID.CMD_DANCEGROUP_WarEnrollRsp, ProtoID.CMD_DANCEGROUP_WarSettingRsp });
-        m_Env.Server.PushToAll(new DanceGroupWarSettingRsp());
+        m_Env.Server.PushToAll(new DanceGroupWarEnrollRsp());
         Assert.False(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting, 0.5));
 
-        m_Env.Server.PushToAll(new DanceGroupWarEnrollRsp());
+        m_Env.Server.PushToAll(new DanceGroupWarSettingRsp());
         Assert.True(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting));
     }
 
