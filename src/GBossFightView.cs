@@ -13,9 +13,29 @@ public class GBossFightView : MonoBehaviour
     private Slider m_BossBlood;
     [SerializeField]
     private Text m_BossBloodText;
+    [SerializeField]
+    private GBossKilledBossRewardInfo m_KilledBossRewardInfo;
 
     private GuildBossControl m_Parent;
     private int m_StageId;
+
+    void OnEnable()
+    {
+        EventManager.AddL2UEventListener<GuildBossPlayerOpenStageRewardRsp>("L2U_GuildBoss_PlayerOpenStageRewardRsp", OnHandleOpenStageRewardRsp);
+    }
+
+    void OnDisable()
+    {
+        EventManager.RemoveL2UEventListener<GuildBossPlayerOpenStageRewardRsp>("L2U_GuildBoss_PlayerOpenStageRewardRsp", OnHandleOpenStageRewardRsp);
+    }
+
+    /// <summary>
+    /// The stage's reward panel; its reward can be claimed once the stage's boss is killed.
+    /// </summary>
+    void OnHandleOpenStageRewardRsp(GuildBossPlayerOpenStageRewardRsp rsp)
+    {
+        m_KilledBossRewardInfo.ShowView(GuildBossLogic.Instance.BossConf.Name, rsp, m_Parent.GetLeftBloodPerByStageId(rsp.StageId) <= 0f);
+    }
 
     public void RegisterParent(GuildBossControl parent)
     {
@@ -57,6 +77,15 @@ public class GBossFightView : MonoBehaviour
     {
         NetWaitControl.StartWaiting(ProtoID.CMD_SCENE_PLAYER_JOIN_SCENE_RSP);
         GuildBossChallengeReq req = new GuildBossChallengeReq();
+        req.RoleId = GamePlayer.MainPlayer.PlayerAttr.AttrData.RoleId;
+        req.StageId = m_StageId;
+        ClientNet.SendMessage(req);
+    }
+
+    public void OnClickRewardBtn()
+    {
+        NetWaitControl.StartWaiting(ProtoID.CMD_GUILDBOSS_PLAYER_OPEN_STAGE_REWARD_RSP);
+        GuildBossPlayerOpenStageRewardReq req = new GuildBossPlayerOpenStageRewardReq();
         req.RoleId = GamePlayer.MainPlayer.PlayerAttr.AttrData.RoleId;
         req.StageId = m_StageId;
         ClientNet.SendMessage(req);

@@ -40,27 +40,42 @@ public class GuildBossReportTests : IDisposable
         GuildBossControl map = OpenMap();
 
         // The report opens on the fighting stage (2); its toggle for stage 1 asks for stage 1.
-        map.OnClickReportBtn();
-        GBossReportView view = Ui.Get<GBossReportView>(map, "m_GBossReportView");
-        Assert.True(TestEnv.RunFramesUntil(() => Ui.Get<Text>(view, "m_DamageRankText").text == "2"));
+        GBossReportView view = OpenReport(map);
+        Assert.True(TestEnv.RunFramesUntil(() => TextOf(view, "m_DamageRankText") == "2"));
         Assert.Equal(new[] { "Ann dealt 600 to Boss S2" }, Lines(view));
-        Assert.Equal(new[] { "600", "400" }, RankTexts(view, "m_TotalDamageText"));
-        Assert.Equal("40%", Ui.Get<Text>(view, "m_DamageRateText").text);
+        Assert.Equal(new[] { "600", "400" }, Damages(view));
+        Assert.Equal("40%", TextOf(view, "m_DamageRateText"));
 
         Ui.Get<Toggle[]>(view, "m_Toggles")[0].isOn = true;
-        Assert.True(TestEnv.RunFramesUntil(() => Ui.Get<Text>(view, "m_DamageRankText").text == "1"));
+        Assert.True(TestEnv.RunFramesUntil(() => TextOf(view, "m_DamageRankText") == "1"));
         Assert.Equal(new[] { "Boss S1 killed by Me", "Me dealt 1000 to Boss S1" }, Lines(view));
-        Assert.Equal(new[] { "1000" }, RankTexts(view, "m_TotalDamageText"));
-        Assert.Equal("0/1000", Ui.Get<Text>(Ui.Get<GBossMapStageItem>(view, "m_BossInfo"), "m_BossBloodText").text);
+        Assert.Equal(new[] { "1000" }, Damages(view));
+        Assert.Equal("0/1000", TextOf(Ui.Get<GBossMapStageItem>(view, "m_BossInfo"), "m_BossBloodText"));
 
         // Scout rewards: 150 exp reaches the first (100), not the second (200); the first is claimed.
         GBossPersonalRconRewardElem[] elems = OpenScoutRewards(map);
-        Assert.Equal(new[] { "Get", "Not yet" }, Array.ConvertAll(elems, elem => Ui.Get<Text>(elem, "m_RewardBtnText").text));
+        Assert.Equal(new[] { "Get", "Not yet" }, Array.ConvertAll(elems, elem => TextOf(elem, "m_RewardBtnText")));
         Assert.False(Ui.Get<Button>(elems[1], "m_GetRewardButton").interactable);
         elems[0].OnClickReceiveBtn();
-        Assert.True(TestEnv.RunFramesUntil(() => Ui.Get<Text>(elems[0], "m_RewardBtnText").text == "Got"));
+        Assert.True(TestEnv.RunFramesUntil(() => TextOf(elems[0], "m_RewardBtnText") == "Got"));
         Assert.False(Ui.Get<Button>(elems[0], "m_GetRewardButton").interactable);
         Assert.True(m_Env.Server.GetState<GuildBossState>().ScountGetRewardRecord[1]);
+
+        // Stage 1's boss is killed: its drop and the guild's scout level 2 rewards show, and the reward is claimed once.
+        GBossFightView fight = OpenStage(map, 1);
+        fight.OnClickRewardBtn();
+        var stageReward = Ui.Get<GBossKilledBossRewardInfo>(fight, "m_KilledBossRewardInfo");
+        Assert.True(TestEnv.RunFramesUntil(() => stageReward.gameObject.activeSelf));
+        Assert.Equal("Get", TextOf(stageReward, "m_RewardBtnText"));
+        Assert.Equal(new[] { "x2" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+        Assert.Equal(new[] { "x50", "x1" }, RewardCounts(stageReward, "m_GroupRewardContainer"));
+        stageReward.OnClickRewardBtn();
+        Assert.True(TestEnv.RunFramesUntil(() => TextOf(stageReward, "m_RewardBtnText") == "Got"));
+        Assert.False(Ui.Get<Button>(stageReward, "m_GetRewardButton").interactable);
+        Assert.Contains(1, m_Env.Server.GetState<GuildBossState>().PassStageRewardClaimed);
+        stageReward.OnClickRewardBtn();
+        Assert.True(TestEnv.RunFramesUntil(() => CommonUI.Instance.TipsBox.Content != null));
+        Assert.Equal("Already claimed", CommonUI.Instance.TipsBox.Content.Content);
     }
 
     [Fact]
@@ -74,15 +89,13 @@ public class GuildBossReportTests : IDisposable
         elems[0].OnClickReceiveBtn();
         Assert.True(TestEnv.RunFramesUntil(() => CommonUI.Instance.TipsBox.Content != null));
         Assert.Equal("Already claimed", CommonUI.Instance.TipsBox.Content.Content);
-        Assert.Equal("Get", Ui.Get<Text>(elems[0], "m_RewardBtnText").text);
+        Assert.Equal("Get", TextOf(elems[0], "m_RewardBtnText"));
     }
 
     [Fact]
     public void AReportNoticeJoinsItsStageAndShowsOnlyOnThatStage()
     {
-        GuildBossControl map = OpenMap();
-        map.OnClickReportBtn();
-        GBossReportView view = Ui.Get<GBossReportView>(map, "m_GBossReportView");
+        GBossReportView view = OpenReport(OpenMap());
         Assert.True(TestEnv.RunFramesUntil(() => Lines(view).Length == 1));
 
         GuildBossRewardService.PushReport(m_Env.Server, new BossReport { StageIndex = 1, type = ReportType.KillBoss, RoleName = "Bob" });
@@ -106,15 +119,12 @@ public class GuildBossReportTests : IDisposable
         {
             rank.Add(new Damager { RoleId = (ulong)(100 + i), DamageValue = 100 - i });
         }
-        GuildBossControl map = OpenMap(rank);
-        map.OnClickReportBtn();
-        GBossReportView view = Ui.Get<GBossReportView>(map, "m_GBossReportView");
-        Assert.True(TestEnv.RunFramesUntil(() => RankTexts(view, "m_TotalDamageText").Length == 12));
+        GBossReportView view = OpenReport(OpenMap(rank));
+        Assert.True(TestEnv.RunFramesUntil(() => Damages(view).Length == 12));
 
         GBossReportRankItem[] rows = Ui.Get<RectTransform>(view, "m_ReportRankItemContainer").GetComponentsInChildren<GBossReportRankItem>();
-        Sprite[] medals = Ui.Get<Sprite[]>(rows[0], "m_SprRanks");
         Sprite[] digits = Ui.Get<Sprite[]>(rows[0], "m_SprNums");
-        Assert.Same(medals[2], Ui.Get<Image>(rows[2], "m_ImgRank").sprite);
+        Assert.Same(Ui.Get<Sprite[]>(rows[0], "m_SprRanks")[2], Ui.Get<Image>(rows[2], "m_ImgRank").sprite);
         Assert.False(Ui.Get<GameObject>(rows[2], "m_ImgRankTxtGo").activeSelf);
         // Rank 7: one digit; rank 12: 1 and 2.
         Image[] rank7 = Ui.Get<Image[]>(rows[6], "m_ImgTxtRank");
@@ -132,17 +142,15 @@ public class GuildBossReportTests : IDisposable
     /// </summary>
     GuildBossControl OpenMap(List<Damager> stage2Rank = null)
     {
-        m_Env.WriteStaticData(new List<SystemTipsEntry>
+        string[] tips = { "GuildBoss_ReportDamage", "{1} dealt {5} to {3} {4}", "GuildBoss_ReportKillBoss", "{1} {2} killed by {3}",
+            "Gboss_ReportItem_01", "S1", "Gboss_ReportItem_02", "S2", "All_Get", "Get", "All_HaveGet", "Got",
+            "All_NotComplete", "Not yet", "GuildBoss_RewardHaveGot", "Already claimed" };
+        var tipRows = new List<SystemTipsEntry>();
+        for (int i = 0; i < tips.Length; i += 2)
         {
-            Ui.Row<SystemTipsEntry>("Key", "GuildBoss_ReportDamage", "Text", "{1} dealt {5} to {3} {4}"),
-            Ui.Row<SystemTipsEntry>("Key", "GuildBoss_ReportKillBoss", "Text", "{1} {2} killed by {3}"),
-            Ui.Row<SystemTipsEntry>("Key", "Gboss_ReportItem_01", "Text", "S1"),
-            Ui.Row<SystemTipsEntry>("Key", "Gboss_ReportItem_02", "Text", "S2"),
-            Ui.Row<SystemTipsEntry>("Key", "All_Get", "Text", "Get"),
-            Ui.Row<SystemTipsEntry>("Key", "All_HaveGet", "Text", "Got"),
-            Ui.Row<SystemTipsEntry>("Key", "All_NotComplete", "Text", "Not yet"),
-            Ui.Row<SystemTipsEntry>("Key", "GuildBoss_RewardHaveGot", "Text", "Already claimed"),
-        });
+            tipRows.Add(Ui.Row<SystemTipsEntry>("Key", tips[i], "Text", tips[i + 1]));
+        }
+        m_Env.WriteStaticData(tipRows);
         m_Env.WriteStaticData(new List<GuildBossBossRewardConf> { Ui.Row<GuildBossBossRewardConf>("Id", 1, "Name", "Boss") });
         var stages = new List<GuildBossStageConf>();
         for (int i = 1; i <= 3; i++)
@@ -202,16 +210,36 @@ public class GuildBossReportTests : IDisposable
         return Ui.Get<RectTransform>(scout, "m_RectTransform").GetComponentsInChildren<GBossPersonalRconRewardElem>();
     }
 
+    static GBossFightView OpenStage(GuildBossControl map, int stageId)
+    {
+        Array.Find(map.GetComponentsInChildren<GBossMapStageItem>(), item => Ui.Get<int>(item, "m_StageId") == stageId).OnClickBtn();
+        GBossFightView fight = null;
+        Assert.True(TestEnv.RunFramesUntil(() => (fight = map.GetComponentInChildren<GBossFightView>()) != null));
+        return fight;
+    }
+
+    static string[] RewardCounts(object owner, string container)
+    {
+        CommonItemBrief[] items = Ui.Get<RectTransform>(owner, container).GetComponentsInChildren<CommonItemBrief>();
+        return Array.ConvertAll(items, item => TextOf(item, "m_TxtCount"));
+    }
+
     static string[] Lines(GBossReportView view)
     {
         GBossReportItem[] items = Ui.Get<RectTransform>(view, "m_ReportItemContainer").GetComponentsInChildren<GBossReportItem>();
-        return Array.ConvertAll(items, item => Ui.Get<Text>(item, "m_ReportText").text);
+        return Array.ConvertAll(items, item => TextOf(item, "m_ReportText"));
     }
 
-    static string[] RankTexts(GBossReportView view, string field)
+    static GBossReportView OpenReport(GuildBossControl map)
+    {
+        map.OnClickReportBtn();
+        return Ui.Get<GBossReportView>(map, "m_GBossReportView");
+    }
+
+    static string[] Damages(GBossReportView view)
     {
         GBossReportRankItem[] rows = Ui.Get<RectTransform>(view, "m_ReportRankItemContainer").GetComponentsInChildren<GBossReportRankItem>();
-        return Array.ConvertAll(rows, row => Ui.Get<Text>(row, field).text);
+        return Array.ConvertAll(rows, row => TextOf(row, "m_TotalDamageText"));
     }
 
     /// <summary>
@@ -223,32 +251,37 @@ public class GuildBossReportTests : IDisposable
         go.AddComponent<Canvas>();
         var map = go.AddComponent<GuildBossControl>();
         StandIn.RegisterResource("UI/UI_GuildBoss", go);
-        Ui.Set(map, "m_CanvasMap", Ui.Child<Canvas>(go, "Map"));
-        Ui.Set(map, "m_LeftTimes", Ui.Child<Text>(go, "LeftTimes"));
-        Ui.Set(map, "m_MenuBarAttachPoint", Ui.Child<RectTransform>(go, "MenuBar"));
-        Ui.Set(map, "m_ChatAttachPoint", Ui.Child<RectTransform>(go, "Chat"));
-        var positions = new RectTransform[3];
-        for (int i = 0; i < positions.Length; i++)
-        {
-            positions[i] = Ui.Child<RectTransform>(go, "Position" + i);
-        }
-        Ui.Set(map, "m_Positions", positions);
+        Part<Canvas>(map, "m_CanvasMap", go);
+        Part<Text>(map, "m_LeftTimes", go);
+        Part<RectTransform>(map, "m_MenuBarAttachPoint", go);
+        Part<RectTransform>(map, "m_ChatAttachPoint", go);
+        Ui.Set(map, "m_Positions", new[] { Ui.Child<RectTransform>(go, "P1"), Ui.Child<RectTransform>(go, "P2"), Ui.Child<RectTransform>(go, "P3") });
         Ui.Set(map, "m_GBossMapStageItemPreb", StageItem(Ui.Asset("StageItem"), EBossInfoType.MapView));
         Ui.Set(map, "m_GBossReportViewPrefab", ReportView());
         Ui.Set(map, "m_GuildBossMapExchangeViewPreb", ExchangeView());
+
+        var fightGo = Ui.Asset("FightView");
+        var fight = fightGo.AddComponent<GBossFightView>();
+        Parts<Text>(fight, fightGo, "m_BossName", "m_BossBloodText");
+        Part<Slider>(fight, "m_BossBlood", fightGo);
+        var reward = Part<GBossKilledBossRewardInfo>(fight, "m_KilledBossRewardInfo", fightGo);
+        Parts<Text>(reward, reward.gameObject, "m_TitleText", "m_DescribeText", "m_RewardBtnText");
+        Parts<RectTransform>(reward, reward.gameObject, "m_LevelDropRewardContainer", "m_GroupRewardContainer");
+        Part<Button>(reward, "m_GetRewardButton", reward.gameObject);
+        Ui.Set(reward, "m_PreCommonRewardItem", RewardItemPrefab());
+        reward.gameObject.SetActive(false);
+        Ui.Set(map, "m_GBossFightViewPreb", fight);
     }
 
     static GBossMapStageItem StageItem(GameObject go, EBossInfoType type)
     {
         var item = go.AddComponent<GBossMapStageItem>();
         Ui.Set(item, "m_BossInfoType", type);
-        Ui.Set(item, "m_BossHead", Ui.Child<Image>(go, "Head"));
-        Ui.Set(item, "m_BossHeadSprites", new[] { new Sprite() });
-        Ui.Set(item, "m_BossName", Ui.Child<Text>(go, "Name"));
-        Ui.Set(item, "m_BossBlood", Ui.Child<Slider>(go, "Blood"));
-        Ui.Set(item, "m_BossBloodText", Ui.Child<Text>(go, "BloodText"));
-        Ui.Set(item, "m_DifficultImg", Ui.Child<Image>(go, "Difficult"));
-        Ui.Set(item, "m_DifficultSprites", new[] { new Sprite(), new Sprite(), new Sprite() });
+        Parts<Image>(item, go, "m_BossHead", "m_DifficultImg");
+        Parts<Text>(item, go, "m_BossName", "m_BossBloodText");
+        Part<Slider>(item, "m_BossBlood", go);
+        Ui.Set(item, "m_BossHeadSprites", Sprites(1));
+        Ui.Set(item, "m_DifficultSprites", Sprites(3));
         return item;
     }
 
@@ -256,25 +289,19 @@ public class GuildBossReportTests : IDisposable
     {
         var go = Ui.Asset("ReportView");
         var view = go.AddComponent<GBossReportView>();
-        var info = new GameObject("BossInfo", typeof(RectTransform));
-        info.transform.SetParent(go.transform);
-        Ui.Set(view, "m_BossInfo", StageItem(info, EBossInfoType.ReportView));
+        Ui.Set(view, "m_BossInfo", StageItem(Ui.Child<RectTransform>(go, "BossInfo").gameObject, EBossInfoType.ReportView));
 
         var itemGo = Ui.Asset("ReportItem");
         var item = itemGo.AddComponent<GBossReportItem>();
-        Ui.Set(item, "m_ReportText", Ui.Child<Text>(itemGo, "Text"));
+        Part<Text>(item, "m_ReportText", itemGo);
         Ui.Set(item, "m_LayoutElement", itemGo.AddComponent<LayoutElement>());
         Ui.Set(view, "m_ReportItemPrefab", item);
         Ui.Set(view, "m_ReportRankItemPrefab", RankItem());
 
-        Ui.Set(view, "m_ReportItemContainer", Ui.Child<RectTransform>(go, "Reports"));
-        Ui.Set(view, "m_ReportRankItemContainer", Ui.Child<RectTransform>(go, "Ranks"));
-        foreach (string text in new[] { "m_DamageText", "m_DamageRateText", "m_DamageRankText" })
-        {
-            Ui.Set(view, text, Ui.Child<Text>(go, text));
-        }
+        Parts<RectTransform>(view, go, "m_ReportItemContainer", "m_ReportRankItemContainer");
+        Parts<Text>(view, go, "m_DamageText", "m_DamageRateText", "m_DamageRankText");
+        Part<Button>(view, "m_SendReportBtn", go);
         Ui.Set(view, "m_Toggles", Toggles(go, view, 5));
-        Ui.Set(view, "m_SendReportBtn", Ui.Child<Button>(go, "Send"));
         return view;
     }
 
@@ -282,26 +309,15 @@ public class GuildBossReportTests : IDisposable
     {
         var go = Ui.Asset("RankItem");
         var item = go.AddComponent<GBossReportRankItem>();
-        var digits = new GameObject("Digits", typeof(RectTransform));
-        digits.transform.SetParent(go.transform);
+        GameObject digits = Ui.Child<RectTransform>(go, "Digits").gameObject;
         Ui.Set(item, "m_ImgRankTxtGo", digits);
         Ui.Set(item, "m_ImgTxtRank", new[] { Ui.Child<Image>(digits, "Tens"), Ui.Child<Image>(digits, "Ones") });
-        Ui.Set(item, "m_ImgRank", Ui.Child<Image>(go, "Medal"));
-        var nums = new Sprite[10];
-        for (int i = 0; i < nums.Length; i++)
-        {
-            nums[i] = new Sprite();
-        }
-        Ui.Set(item, "m_SprNums", nums);
-        Ui.Set(item, "m_SprRanks", new[] { new Sprite(), new Sprite(), new Sprite() });
-        var face = Ui.Child<FaceItem>(go, "Face");
+        Parts<Image>(item, go, "m_ImgRank", "m_SexImg");
+        Ui.Set(item, "m_SprNums", Sprites(10));
+        Ui.Set(item, "m_SprRanks", Sprites(3));
+        var face = Part<FaceItem>(item, "m_FaceItem", go);
         Ui.Set(face, "m_FaceImage", face.gameObject.AddComponent<Image>());
-        Ui.Set(item, "m_FaceItem", face);
-        foreach (string text in new[] { "m_ScoutLevelText", "m_FightCountText", "m_TotalDamageText", "m_DamageRateText" })
-        {
-            Ui.Set(item, text, Ui.Child<Text>(go, text));
-        }
-        Ui.Set(item, "m_SexImg", Ui.Child<Image>(go, "Sex"));
+        Parts<Text>(item, go, "m_ScoutLevelText", "m_FightCountText", "m_TotalDamageText", "m_DamageRateText");
         return item;
     }
 
@@ -310,28 +326,23 @@ public class GuildBossReportTests : IDisposable
         var go = Ui.Asset("ExchangeView");
         var view = go.AddComponent<GuildBossMapExchangeView>();
         Ui.Set(view, "m_RewardGroupToggles", Toggles(go, view, 2));
+        var scout = Part<GBossPersonalRconInfo>(view, "m_BossFragmentExchangeInfo", go);
+        Parts<RectTransform>(scout, scout.gameObject, "m_RectTransform", "m_ScrollContent");
 
-        var scout = Ui.Child<GBossPersonalRconInfo>(go, "PersonalRecon");
-        Ui.Set(scout, "m_RectTransform", Ui.Child<RectTransform>(scout.gameObject, "Elems"));
-        Ui.Set(scout, "m_ScrollContent", Ui.Child<RectTransform>(scout.gameObject, "Content"));
         var elemGo = Ui.Asset("ScoutRewardElem");
         var elem = elemGo.AddComponent<GBossPersonalRconRewardElem>();
-        Ui.Set(elem, "m_RconTipText", Ui.Child<Text>(elemGo, "Tip"));
+        Parts<Text>(elem, elemGo, "m_RconTipText", "m_RewardBtnText");
+        Part<RectTransform>(elem, "m_RewardParent", elemGo);
+        Part<Button>(elem, "m_GetRewardButton", elemGo);
         Ui.Set(elem, "m_PreCommonRewardItem", RewardItemPrefab());
-        Ui.Set(elem, "m_RewardParent", Ui.Child<RectTransform>(elemGo, "Rewards"));
-        Ui.Set(elem, "m_RewardBtnText", Ui.Child<Text>(elemGo, "BtnText"));
-        Ui.Set(elem, "m_GetRewardButton", Ui.Child<Button>(elemGo, "Btn"));
         Ui.Set(scout, "m_BossPersonalRconRewardElem", elem);
-        Ui.Set(view, "m_BossFragmentExchangeInfo", scout);
         return view;
     }
 
     static GameObject RewardItemPrefab()
     {
         var go = Ui.Asset("RewardItem");
-        var item = go.AddComponent<CommonItemBrief>();
-        Ui.Set(item, "m_TxtCount", Ui.Child<Text>(go, "Count"));
-        Ui.Set(item, "m_TxtLeftTime", Ui.Child<Text>(go, "LeftTime"));
+        Parts<Text>(go.AddComponent<CommonItemBrief>(), go, "m_TxtCount", "m_TxtLeftTime");
         return go;
     }
 
@@ -347,5 +358,38 @@ public class GuildBossReportTests : IDisposable
             toggles[i].onValueChanged.AddListener(binding.OnValueChanged);
         }
         return toggles;
+    }
+
+    /// <summary>
+    /// A child named after the field, set on the owner's field.
+    /// </summary>
+    static T Part<T>(object owner, string field, GameObject parent) where T : Component
+    {
+        T part = Ui.Child<T>(parent, field);
+        Ui.Set(owner, field, part);
+        return part;
+    }
+
+    static void Parts<T>(object owner, GameObject parent, params string[] fields) where T : Component
+    {
+        foreach (string field in fields)
+        {
+            Part<T>(owner, field, parent);
+        }
+    }
+
+    static Sprite[] Sprites(int count)
+    {
+        var sprites = new Sprite[count];
+        for (int i = 0; i < count; i++)
+        {
+            sprites[i] = new Sprite();
+        }
+        return sprites;
+    }
+
+    static string TextOf(object owner, string field)
+    {
+        return Ui.Get<Text>(owner, field).text;
     }
 }
