@@ -28,7 +28,7 @@ public class GuildBattleTests : IDisposable
     [Fact]
     public void NoticesAndRepliesUpdateStateReachTheUiOrShowTheErrorTip()
     {
-        m_Env.WriteStaticData(new List<SystemTipsEntry> { TestEnv.Row<SystemTipsEntry>("Key", "War_EnrollClosed", "Text", "Enrollment closed") });
+        m_Env.WriteStaticData(new List<SystemTipsEntry> { Ui.Row<SystemTipsEntry>("Key", "War_EnrollClosed", "Text", "Enrollment closed") });
         m_Env.StartGame();
         var mainNtfs = new List<DanceGroupWarMainUIStateNtf>();
         var enrollRsps = new List<DanceGroupWarOpenEnrollUIRsp>();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using ProtoBuf;
 using Protocols;
 using UnityEngine;
@@ -29,27 +28,6 @@ public class MatchTests : IDisposable
         [ProtoMember(4)] public string SongResName;
     }
 
-    static void Set(object target, string field, object value)
-    {
-        Field(target, field).SetValue(target, value);
-    }
-
-    static T Get<T>(object target, string field)
-    {
-        return (T)Field(target, field).GetValue(target);
-    }
-
-    static FieldInfo Field(object target, string name)
-    {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null)
-                return f;
-        }
-        throw new MissingFieldException(name);
-    }
-
     static GameObject Child(GameObject parent, string name)
     {
         GameObject go = new GameObject(name, typeof(RectTransform));
@@ -57,20 +35,12 @@ public class MatchTests : IDisposable
         return go;
     }
 
-    // A prefab asset: registered before it is built, so nothing on it wakes.
-    static GameObject Prefab(string name)
-    {
-        GameObject go = new GameObject(name, typeof(RectTransform));
-        StandIn.RegisterResource("MatchTests/" + name, go);
-        return go;
-    }
-
     static T Panel<T>(string name, params string[] texts) where T : Component
     {
-        GameObject prefab = Prefab(name);
+        GameObject prefab = Ui.Asset(name);
         T panel = prefab.AddComponent<T>();
         foreach (string text in texts)
-            Set(panel, text, Child(prefab, text).AddComponent<Text>());
+            Ui.Set(panel, text, Child(prefab, text).AddComponent<Text>());
         return panel;
     }
 
@@ -85,40 +55,40 @@ public class MatchTests : IDisposable
         NoviceTeachOsu window = root.AddComponent<NoviceTeachOsu>();
 
         foreach (string name in new[] { "m_MatchBasicRoot", "m_MarkBasicRoot", "m_MarkExtraRoot", "m_OsuElemRoot", "m_OsuRankRoot", "m_OsuElemCache", "m_OsuRankCache" })
-            Set(window, name, Child(root, name).transform);
-        Set(window, "m_MatchBasicPreb", Panel<MatchBasicInfo>("MatchBasic", "m_MusicName", "m_SingerName", "m_BPM", "m_Time", "m_Section").gameObject);
-        Set(window, "m_MarkBasicPreb", Panel<MarkPanelBasic>("MarkBasic", "m_Mark").gameObject);
-        Set(window, "m_MarkExtraPreb", Panel<MarkPanelExtra>("MarkExtra", "m_Combo", "m_ContinuousPerfect").gameObject);
-        Set(window, "m_SikpBtn", Child(root, "SkipBtn").transform);
-        Set(window, "m_WaittingTip", Child(root, "WaittingTip"));
-        Set(window, "m_ShowTimeClip", AudioClip.Create("ShowTime", 1000, 1, 1000, false));
+            Ui.Set(window, name, Child(root, name).transform);
+        Ui.Set(window, "m_MatchBasicPreb", Panel<MatchBasicInfo>("MatchBasic", "m_MusicName", "m_SingerName", "m_BPM", "m_Time", "m_Section").gameObject);
+        Ui.Set(window, "m_MarkBasicPreb", Panel<MarkPanelBasic>("MarkBasic", "m_Mark").gameObject);
+        Ui.Set(window, "m_MarkExtraPreb", Panel<MarkPanelExtra>("MarkExtra", "m_Combo", "m_ContinuousPerfect").gameObject);
+        Ui.Set(window, "m_SikpBtn", Child(root, "SkipBtn").transform);
+        Ui.Set(window, "m_WaittingTip", Child(root, "WaittingTip"));
+        Ui.Set(window, "m_ShowTimeClip", AudioClip.Create("ShowTime", 1000, 1, 1000, false));
         GameObject showTime = Child(root, "ShowTime");
-        Set(window, "m_ShowTime", showTime.AddComponent<Image>());
+        Ui.Set(window, "m_ShowTime", showTime.AddComponent<Image>());
         showTime.SetActive(false);
-        Set(window, "m_FingerImg", Child(root, "Finger").AddComponent<Image>());
+        Ui.Set(window, "m_FingerImg", Child(root, "Finger").AddComponent<Image>());
         GameObject prompt = Child(root, "Prompt");
-        Set(window, "m_OsuMatchPrompt", prompt.AddComponent<OsuMatchPrompt>());
+        Ui.Set(window, "m_OsuMatchPrompt", prompt.AddComponent<OsuMatchPrompt>());
         prompt.SetActive(false);
 
         var elems = new GameObject[(int)EOsuOperator.Max];
         for (int i = 0; i < elems.Length; i++)
         {
-            elems[i] = Prefab("Elem" + i);
+            elems[i] = Ui.Asset("Elem" + i);
             OsuMatchElement elem = i == (int)EOsuOperator.MultiClick ? elems[i].AddComponent<OsuElemMultiClick>() : elems[i].AddComponent<OsuMatchElement>();
-            Set(elem, "m_ElemOpType", (EOsuOperator)i);
-            Set(elem, "m_BasicCircle", Child(elems[i], "Circle").AddComponent<OsuElemCircle>());
+            Ui.Set(elem, "m_ElemOpType", (EOsuOperator)i);
+            Ui.Set(elem, "m_BasicCircle", Child(elems[i], "Circle").AddComponent<OsuElemCircle>());
             if (i == (int)EOsuOperator.MultiClick)
-                Set(elem, "m_ExtraCircle", Child(elems[i], "ExtraCircle"));
+                Ui.Set(elem, "m_ExtraCircle", Child(elems[i], "ExtraCircle"));
         }
-        Set(window, "m_OsuElemPreb", elems);
+        Ui.Set(window, "m_OsuElemPreb", elems);
 
         var ranks = new GameObject[(int)EMatchBeatRank.MATCHBEATRANK_LIMIT];
         for (int i = 0; i < ranks.Length; i++)
         {
-            ranks[i] = Prefab("Rank" + i);
-            Set(ranks[i].AddComponent<OsuRankElem>(), "m_OsuRankType", (EMatchBeatRank)i);
+            ranks[i] = Ui.Asset("Rank" + i);
+            Ui.Set(ranks[i].AddComponent<OsuRankElem>(), "m_OsuRankType", (EMatchBeatRank)i);
         }
-        Set(window, "m_OsuRankPreb", ranks);
+        Ui.Set(window, "m_OsuRankPreb", ranks);
     }
 
     /// <summary>
@@ -134,7 +104,7 @@ public class MatchTests : IDisposable
         StandIn.RegisterResource("DanceAni/move1", new AnimationClip { name = "move1", length = 2f });
 
         GameObject scene = new GameObject("Scene");
-        Set(scene.AddComponent<MSceneBehaviour>(), "m_SceneCameraCtrl", scene.AddComponent<SceneCameraControl>());
+        Ui.Set(scene.AddComponent<MSceneBehaviour>(), "m_SceneCameraCtrl", scene.AddComponent<SceneCameraControl>());
         GamePlayer.CreatePlayer(new PlayerAttrData { RoleId = 7, Sex = ESex.Male }, true);
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.NOVICETEACH;
         PCommonLogic.PlatformID = EPID.Internal;
@@ -156,17 +126,17 @@ public class MatchTests : IDisposable
 
     OsuMatchElement[] OpenNotes()
     {
-        return Get<Transform>(m_Window, "m_OsuElemRoot").GetComponentsInChildren<OsuMatchElement>();
+        return Ui.Get<Transform>(m_Window, "m_OsuElemRoot").GetComponentsInChildren<OsuMatchElement>();
     }
 
     EMatchBeatRank[] ShownRanks()
     {
-        return Get<Transform>(m_Window, "m_OsuRankRoot").GetComponentsInChildren<OsuRankElem>().Select(r => r.OsuRankType).ToArray();
+        return Ui.Get<Transform>(m_Window, "m_OsuRankRoot").GetComponentsInChildren<OsuRankElem>().Select(r => r.OsuRankType).ToArray();
     }
 
     string Text<T>(string panelField, string textField)
     {
-        return Get<Text>(Get<T>(m_Window, panelField), textField).text;
+        return Ui.Get<Text>(Ui.Get<T>(m_Window, panelField), textField).text;
     }
 
     string DanceAni()
@@ -180,7 +150,7 @@ public class MatchTests : IDisposable
         StartTutorial("BPM 120\nBeatD 4\nDance 0.5\nOperator 1 OneClick\nOperator 3 OneClick\nSection 3.5\nShowTimeBegin 4.6\nShowTimeEnd 5.5\n");
         Assert.Equal("120", Text<MatchBasicInfo>("m_MatchBasic", "m_BPM"));
         Assert.Equal("Song", Text<MatchBasicInfo>("m_MatchBasic", "m_MusicName"));
-        Assert.True(Get<RectTransform>(m_Window, "m_SikpBtn").gameObject.activeSelf);
+        Assert.True(Ui.Get<RectTransform>(m_Window, "m_SikpBtn").gameObject.activeSelf);
 
         // A round mark from the server reaches the mark panel.
         m_Env.Server.PushToAll(new SyncRoundMarkNtf { id = 7, mark = 300 });
@@ -213,7 +183,7 @@ public class MatchTests : IDisposable
         Assert.Equal("0", Text<MarkPanelExtra>("m_MarkExtera", "m_Combo"));
 
         RunTo(4.7f);
-        Image showTime = Get<Image>(m_Window, "m_ShowTime");
+        Image showTime = Ui.Get<Image>(m_Window, "m_ShowTime");
         Assert.True(showTime.gameObject.activeSelf);
         Assert.Equal(ESceneCameraState.ShowTime, MSceneBehaviour.Current.SceneCameraCtrl.State);
 

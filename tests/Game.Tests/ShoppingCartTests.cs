@@ -19,10 +19,10 @@ public class ShoppingCartTests : IDisposable
             Good(2, 1, new[] { 100 }, 50, s_Now.AddDays(-3), s_Now.AddDays(-2)),         // the sale has ended
             Good(3, 2, new[] { 200 }, 100, s_Now.AddDays(-1), s_Now.AddDays(1)),         // no sale
             Good(4, 2, new[] { 40 }, 50, s_Now.AddDays(2), s_Now.AddDays(3)),            // the sale has not begun
-            Row<MomoGoods>("Id", 5, "ItemId", 105, "IsNoSell", true),
+            Ui.Row<MomoGoods>("Id", 5, "ItemId", 105, "IsNoSell", true),
         });
-        m_Env.WriteStaticData(Enumerable.Range(101, 5).Select(id => Row<ItemStaticData>("Id", id)).ToList());
-        m_Env.WriteStaticData(new List<VIPStaticData> { Row<VIPStaticData>("Id", 3, "VipDiscount", 0.9f) });
+        m_Env.WriteStaticData(Enumerable.Range(101, 5).Select(id => Ui.Row<ItemStaticData>("Id", id)).ToList());
+        m_Env.WriteStaticData(new List<VIPStaticData> { Ui.Row<VIPStaticData>("Id", 3, "VipDiscount", 0.9f) });
         GamePlayer.CreatePlayer(new PlayerAttrData(), true);
     }
 
@@ -32,24 +32,11 @@ public class ShoppingCartTests : IDisposable
         m_Env.Dispose();
     }
 
-    /// <summary>
-    /// A table row with its readonly fields set, as protobuf-net fills them.
-    /// </summary>
-    static T Row<T>(params object[] fields) where T : new()
-    {
-        T row = new T();
-        for (int i = 0; i < fields.Length; i += 2)
-        {
-            typeof(T).GetField((string)fields[i]).SetValue(row, fields[i + 1]);
-        }
-        return row;
-    }
-
     static MomoGoods Good(int id, int payType, int[] prices, int discount, DateTime begin, DateTime end)
     {
-        MomoGoods good = Row<MomoGoods>("Id", id, "ItemId", 100 + id, "PayType", payType, "Discount", discount,
+        MomoGoods good = Ui.Row<MomoGoods>("Id", id, "ItemId", 100 + id, "PayType", payType, "Discount", discount,
             "DiscountBeginTime", begin, "DiscountEndTime", end);
-        good.listTimerOrCountData.AddRange(prices.Select(p => Row<TimerOrCountData>("price", p)));
+        good.listTimerOrCountData.AddRange(prices.Select(p => Ui.Row<TimerOrCountData>("price", p)));
         return good;
     }
 

@@ -85,21 +85,6 @@ public sealed class TestEnv : IDisposable
     }
 
     /// <summary>
-    /// A static data row (its fields are readonly) from field name/value pairs: Row<SystemTipsEntry>("Key", "k", "Text", "t").
-    /// </summary>
-    public static T Row<T>(params object[] fieldValues)
-    {
-        object row = Activator.CreateInstance(typeof(T));
-
-        for (int i = 0; i < fieldValues.Length; i += 2)
-        {
-            typeof(T).GetField((string)fieldValues[i], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(row, fieldValues[i + 1]);
-        }
-
-        return (T)row;
-    }
-
-    /// <summary>
     /// Runs frames, sleeping briefly between them for the network threads, until the condition holds; false on timeout.
     /// </summary>
     public static bool RunFramesUntil(Func<bool> condition, double timeoutSeconds = 5)
