@@ -7,18 +7,16 @@ using UnityEngine;
 public class AchievementItemPool
 {
     readonly Transform m_Parent;
-    readonly Transform m_FreeParent;
     readonly GameObject[] m_Prefabs;
     readonly Dictionary<AchievementTipItemBase, int> m_ItemTypes = new Dictionary<AchievementTipItemBase, int>();
     readonly Dictionary<int, Stack<AchievementTipItemBase>> m_FreeItems = new Dictionary<int, Stack<AchievementTipItemBase>>();
 
     /// <summary>
-    /// Rows are shown under parent; freed rows go under freeParent, or stay under parent when it is null.
+    /// Rows are shown under parent, freed ones too; the view passes no freeParent.
     /// </summary>
     public AchievementItemPool(Transform parent, Transform freeParent, GameObject[] prefabs)
     {
         m_Parent = parent;
-        m_FreeParent = freeParent;
         m_Prefabs = prefabs;
     }
 
@@ -35,7 +33,6 @@ public class AchievementItemPool
         if (m_FreeItems.TryGetValue(type, out free) && free.Count > 0)
         {
             item = free.Pop();
-            item.transform.SetParent(m_Parent);
         }
         else
         {
@@ -53,8 +50,6 @@ public class AchievementItemPool
     public void FreeAchievementItem(AchievementTipItemBase item)
     {
         item.gameObject.SetActive(false);
-        if (m_FreeParent != null)
-            item.transform.SetParent(m_FreeParent);
 
         Stack<AchievementTipItemBase> free;
         if (!m_FreeItems.TryGetValue(m_ItemTypes[item], out free))

@@ -27,11 +27,6 @@ public class AchievementLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACHIEVEMENT_LIST_NTF, OnHandleAchievementListNtf);
     }
 
-    public override void ClearLogicData()
-    {
-        m_MyAchievements.Clear();
-    }
-
     /// <summary>
     /// Whether the local player has completed that achievement.
     /// </summary>

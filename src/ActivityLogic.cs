@@ -8,7 +8,7 @@ public class ActivityLogic : LogicModule
 {
     static ActivityLogic s_Instance;
 
-    ActivityData m_ActivityData = new ActivityData();
+    readonly ActivityData m_ActivityData = new ActivityData();
 
     ActivityLogic()
     {
@@ -33,11 +33,6 @@ public class ActivityLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalConsumption_STATE_NTF, OnHandleTotalConsumptionStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_TotalOnline_STATE_NTF, OnHandleTotalOnlineStateNtf);
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_ACTIVITY_CLAIM_REWARD_RSP, OnHandleClaimRewardRsp);
-    }
-
-    public override void ClearLogicData()
-    {
-        m_ActivityData = new ActivityData();
     }
 
     void OnHandleTotalRechargeStateNtf(Protocol protocol)

@@ -161,7 +161,8 @@ public class BodyFigure
         }
     }
 
-    private static void SetLight(GameObject node, bool bUseLightProb)
+    //节点及其子节点的渲染是否用光照探针(光效也用)
+    public static void SetLight(GameObject node, bool bUseLightProb)
     {
         Renderer[] renderers = node.GetComponentsInChildren<Renderer>();
         for (int i = 0; i < renderers.Length; i++)

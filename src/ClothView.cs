@@ -17,9 +17,5 @@ public class ClothView : MonoBehaviour
             }
             m_SelectedItem = item;
         }
-        else if (m_SelectedItem == item)
-        {
-            m_SelectedItem = null;
-        }
     }
 }

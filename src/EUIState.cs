@@ -1,5 +1,5 @@
 /// <summary>
-/// Values 0 to 4 are listed in declaration order.
+/// Values 0 to 5 are listed in declaration order.
 /// </summary>
 public enum EUIState
 {

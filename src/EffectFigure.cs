@@ -71,11 +71,7 @@ public class EffectFigure
     {
         for (int i = 0; i < m_EffectNodes.Count; i++)
         {
-            Renderer[] renderers = m_EffectNodes[i].GetComponentsInChildren<Renderer>();
-            for (int j = 0; j < renderers.Length; j++)
-            {
-                renderers[j].useLightProbes = bUseLightProb;
-            }
+            BodyFigure.SetLight(m_EffectNodes[i], bUseLightProb);
         }
     }
 

@@ -90,9 +90,4 @@ public class GBossFightView : MonoBehaviour
         req.StageId = m_StageId;
         ClientNet.SendMessage(req);
     }
-
-    public void OnClickCloseBtn()
-    {
-        HideView();
-    }
 }

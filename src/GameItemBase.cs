@@ -6,4 +6,10 @@ using Protocols;
 public abstract class GameItemBase
 {
     public EItemCatalogues catalog;
+    public int ItemId;
+    public int ItemCount;
+    /// <summary>
+    /// Seconds it lasts; 0 for ever.
+    /// </summary>
+    public int ItemDuration;
 }

@@ -5,10 +5,6 @@ using Protocols;
 /// </summary>
 public class GameResourceItem : GameItemBase
 {
-    public int ItemId;
-    public int ItemCount;
-    public int ItemDuration;
-
     public GameResourceItem()
     {
         catalog = EItemCatalogues.Resource;

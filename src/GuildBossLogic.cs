@@ -10,13 +10,13 @@ public class GuildBossLogic : LogicModule
 {
     static GuildBossLogic s_Instance;
 
-    public GuildBossPhase State { get; set; }
+    public GuildBossPhase State { get; private set; }
     public GuildBossPhaseNtf GuildBossPhaseNtf { get; private set; }
 
     /// <summary>
     /// Set once the report list has arrived, so the map asks for it only once.
     /// </summary>
-    public bool HasReqReports { get; set; }
+    public bool HasReqReports { get; private set; }
 
     public int FeeFightTimes { get; private set; }
     public int AlreayBuyFightTimes { get; private set; }
@@ -44,7 +44,6 @@ public class GuildBossLogic : LogicModule
     GuildBossLogic()
     {
         GuildBossPhaseNtf = new GuildBossPhaseNtf();
-        ScoutInfo = new GuildBossScoutInfo();
     }
 
     public static GuildBossLogic Instance
@@ -82,12 +81,6 @@ public class GuildBossLogic : LogicModule
         EventManager.AddU2UEventListener("U2U_GuildBoss_OpenGBUI", OnOpenGuildBossUI);
     }
 
-    public override void ClearLogicData()
-    {
-        State = GuildBossPhase.None;
-        HasReqReports = false;
-    }
-
     /// <summary>
     /// The price of the nth purchase of a fight time; null past the last priced one.
     /// </summary>
@@ -98,11 +91,9 @@ public class GuildBossLogic : LogicModule
 
     public GuildBossSelectPhaseConf GetGuildBossSelectPhaseConf()
     {
-        var sdiee = StaticDataVisitor.Instance.GetDataEnumerator<GuildBossSelectPhaseConf>().GetEnumerator();
-
-        if (sdiee.MoveNext())
+        foreach (GuildBossSelectPhaseConf conf in StaticDataVisitor.Instance.GetDataEnumerator<GuildBossSelectPhaseConf>())
         {
-            return sdiee.Current as GuildBossSelectPhaseConf;
+            return conf;
         }
         return null;
     }
@@ -112,13 +103,9 @@ public class GuildBossLogic : LogicModule
     /// </summary>
     public GuildBossStageConf GetBossStageConfByStageId(int stageId)
     {
-        var sdiee = StaticDataVisitor.Instance.GetDataEnumerator<GuildBossStageConf>().GetEnumerator();
-
-        while (sdiee.MoveNext())
+        foreach (GuildBossStageConf conf in StaticDataVisitor.Instance.GetDataEnumerator<GuildBossStageConf>())
         {
-            var conf = sdiee.Current as GuildBossStageConf;
-
-            if (conf != null && conf.BossId == BossId && conf.StageId == stageId)
+            if (conf.BossId == BossId && conf.StageId == stageId)
             {
                 return conf;
             }
@@ -267,7 +254,7 @@ public class GuildBossLogic : LogicModule
     }
 
     /// <summary>
-    /// A new phase also drops the reports, so the map asks for them again.
+    /// A new phase makes the map ask for the reports again.
     /// </summary>
     private void OnHandlePhaseNtf(Protocol netMsg)
     {

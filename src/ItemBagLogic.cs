@@ -27,7 +27,7 @@ public class ItemBagLogic
     }
 
     /// <summary>
-    /// Set from the server's resource messages.
+    /// Sets a count: no message these scripts handle carries the counts.
     /// </summary>
     public void SetResCount(int resType, long count)
     {

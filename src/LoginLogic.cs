@@ -3,7 +3,8 @@
 /// </summary>
 public class LoginLogic
 {
-    public static LoginLogic loginLogic = new LoginLogic();
+    private static LoginLogic s_Instance;
+    public static LoginLogic loginLogic { get { return s_Instance ?? (s_Instance = new LoginLogic()); } }
 
     private MMUserData m_MMUseData = new MMUserData();
 

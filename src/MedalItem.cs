@@ -19,6 +19,6 @@ public class MedalItem : MonoBehaviour
 
     public void SetViewVisible(bool visible)
     {
-        m_MedalSprite.gameObject.SetActive(visible);
+        gameObject.SetActive(visible);
     }
 }

@@ -3,13 +3,8 @@
 /// </summary>
 public class OperatePanelControl : AttachPointCommonUI
 {
-    public EOperateFromType FromType { get; private set; }
-    public ulong RoleId { get; private set; }
-
     public void InitView(EOperateFromType fromType, object fromData, ulong roleId)
     {
-        FromType = fromType;
-        RoleId = roleId;
         gameObject.SetActive(true);
     }
 }

@@ -12,7 +12,7 @@ public static class PCommonLogic
     public static EPID PlatformID { get; set; }
 
     /// <summary>
-    /// Hands the payment over to the platform's SDK; a build without one only logs it.
+    /// The platform SDK's payment is not part of this build: the request is only logged, nothing is paid.
     /// </summary>
     public static void SendPaymentMessage()
     {

@@ -26,9 +26,7 @@ public class PlayerAni : MonoBehaviour
 
     void Awake()
     {
-        m_Animation = gameObject.GetComponent<Animation>();
-        if (m_Animation == null)
-            m_Animation = gameObject.AddComponent<Animation>();
+        m_Animation = gameObject.AddComponent<Animation>();
     }
 
     /// <summary>

@@ -15,9 +15,6 @@ public class PlayerPivot : MonoBehaviour
     void Awake()
     {
         m_PlayerRot = new GameObject("PlayerRot").transform;
-        m_PlayerRot.SetParent(transform);
-        m_PlayerRot.localPosition = Vector3.zero;
-        m_PlayerRot.localRotation = Quaternion.Euler(Vector3.zero);
-        m_PlayerRot.localScale = Vector3.one;
+        m_PlayerRot.SetParent(transform, false);
     }
 }

@@ -27,11 +27,6 @@ public class PlayerSettingsLogic : LogicModule
         AttachLogicMsgProcesser((ushort)ProtoID.CMD_PLAYER_SETTING_NTF, OnHandlePlayerSettingNtf);
     }
 
-    public override void ClearLogicData()
-    {
-        m_PlayerSettingsData.ClearData();
-    }
-
     public PlayerSettingsData GetPlayerSettingsData()
     {
         return m_PlayerSettingsData;

@@ -19,12 +19,9 @@ public class RewardItem
         return reward;
     }
 
-    /// <summary>
-    /// A new list each call, so the caller may add to it.
-    /// </summary>
     public List<GameItemBase> GetRewardItems(ESex sex)
     {
-        return new List<GameItemBase>(sex == ESex.Female ? m_FemaleItems : m_MaleItems);
+        return sex == ESex.Female ? m_FemaleItems : m_MaleItems;
     }
 
     static List<GameItemBase> Parse(string spec)
@@ -36,24 +33,12 @@ public class RewardItem
         foreach (var entry in spec.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
         {
             var fields = entry.Split(',');
-            if ((EItemCatalogues)byte.Parse(fields[0]) == EItemCatalogues.Resource)
-            {
-                items.Add(new GameResourceItem
-                {
-                    ItemId = int.Parse(fields[1]),
-                    ItemCount = int.Parse(fields[2]),
-                    ItemDuration = int.Parse(fields[3]),
-                });
-            }
-            else
-            {
-                items.Add(new GameNormalItem
-                {
-                    ItemId = int.Parse(fields[1]),
-                    ItemCount = int.Parse(fields[2]),
-                    ItemDuration = int.Parse(fields[3]),
-                });
-            }
+            GameItemBase item = (EItemCatalogues)byte.Parse(fields[0]) == EItemCatalogues.Resource
+                ? (GameItemBase)new GameResourceItem() : new GameNormalItem();
+            item.ItemId = int.Parse(fields[1]);
+            item.ItemCount = int.Parse(fields[2]);
+            item.ItemDuration = int.Parse(fields[3]);
+            items.Add(item);
         }
         return items;
     }

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A system's introduction text over its window, closed by its button.
+/// A system's introduction text over its window.
 /// </summary>
 public class SystemIntro : MonoBehaviour
 {
@@ -13,10 +13,5 @@ public class SystemIntro : MonoBehaviour
     {
         m_IntroText.text = text;
         gameObject.SetActive(true);
-    }
-
-    public void OnClickCloseBtn()
-    {
-        gameObject.SetActive(false);
     }
 }

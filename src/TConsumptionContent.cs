@@ -62,7 +62,7 @@ public class TConsumptionContent : ActivityDetailBase
     }
 
     /// <summary>
-    /// Statuses are matched to rows by index.
+    /// Statuses are matched to rows by index; none before the first notice.
     /// </summary>
     void HandleActivityTotalConsumptionStateNtf()
     {
@@ -73,10 +73,6 @@ public class TConsumptionContent : ActivityDetailBase
             {
                 m_Elems[i].RefreshUI(tData.TargetStatus[i]);
             }
-        }
-        else
-        {
-            Debug.LogError("have not get the TotalConsumptionData status");
         }
         m_TxtCurConsumption.text = tData.CurTotalConsumption.ToString();
     }

@@ -16,13 +16,13 @@ public class TweenAlpha : TweenBase
         tween.m_Graphic = go.GetComponent<Graphic>();
         tween.m_fFrom = tween.m_Graphic.color.a;
         tween.m_fTo = fToAlpha;
-        tween.Begin(easeType, loopType, fDuration, finishCB);
+        tween.Begin(loopType, fDuration, finishCB);
     }
 
-    protected override void ApplyTween(TweenEaseFunc easeFunc, float fPercent)
+    protected override void ApplyTween(float fPercent)
     {
         Color color = m_Graphic.color;
-        color.a = easeFunc(m_fFrom, m_fTo, fPercent);
+        color.a = Mathf.Lerp(m_fFrom, m_fTo, fPercent);
         m_Graphic.color = color;
     }
 }

@@ -13,7 +13,7 @@ public class TweenPosition : TweenBase
         TweenPosition tween = GetTween<TweenPosition>(go);
         tween.m_From = go.transform.localPosition;
         tween.m_To = bRelative ? tween.m_From + to : to;
-        tween.Begin(easeType, loopType, fDuration, finishCB);
+        tween.Begin(loopType, fDuration, finishCB);
     }
 
     public static void Deactive(GameObject go)
@@ -21,8 +21,8 @@ public class TweenPosition : TweenBase
         StopTween<TweenPosition>(go);
     }
 
-    protected override void ApplyTween(TweenEaseFunc easeFunc, float fPercent)
+    protected override void ApplyTween(float fPercent)
     {
-        transform.localPosition = new Vector3(easeFunc(m_From.x, m_To.x, fPercent), easeFunc(m_From.y, m_To.y, fPercent), easeFunc(m_From.z, m_To.z, fPercent));
+        transform.localPosition = Vector3.Lerp(m_From, m_To, fPercent);
     }
 }

@@ -13,7 +13,7 @@ public class TweenScale : TweenBase
         TweenScale tween = GetTween<TweenScale>(go);
         tween.m_From = go.transform.localScale;
         tween.m_To = to;
-        tween.Begin(easeType, loopType, fDuration, finishCB);
+        tween.Begin(loopType, fDuration, finishCB);
     }
 
     public static void Deactive(GameObject go)
@@ -21,8 +21,8 @@ public class TweenScale : TweenBase
         StopTween<TweenScale>(go);
     }
 
-    protected override void ApplyTween(TweenEaseFunc easeFunc, float fPercent)
+    protected override void ApplyTween(float fPercent)
     {
-        transform.localScale = new Vector3(easeFunc(m_From.x, m_To.x, fPercent), easeFunc(m_From.y, m_To.y, fPercent), easeFunc(m_From.z, m_To.z, fPercent));
+        transform.localScale = Vector3.Lerp(m_From, m_To, fPercent);
     }
 }

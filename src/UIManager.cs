@@ -78,12 +78,6 @@ public static class UIManager
             // Awake runs now even if the prefab was saved inactive.
             go.SetActive(true);
             window = go.GetComponent<UIWindow>();
-            if (window == null)
-            {
-                Debug.LogError("UIManager: no window prefab registered at UI/" + wndId);
-                Object.Destroy(go);
-                yield break;
-            }
             window.WndID = wndId;
             s_Windows[wndId] = window;
         }

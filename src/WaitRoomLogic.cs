@@ -14,15 +14,14 @@ public class WaitRoomLogic
     private List<RoomPlayer> m_RoomPlayers = new List<RoomPlayer>();
     private RoomPlayer m_MyInfo;
     private bool m_bStandalone = false;
-    private bool m_bFreedom = false;
 
     public DanceSceneBriefInfoNtf BriefInfo { get { return m_BriefInfo; } }
     public RoomPlayer MyInfo { get { return m_MyInfo; } }
     public bool IsStandalone { get { return m_bStandalone; } }
     /// <summary>
-    /// Every dancer for himself, no teams.
+    /// Every dancer for himself, no teams: so is the standalone room, the only room entered here.
     /// </summary>
-    public bool IsFreedom { get { return m_bFreedom; } }
+    public bool IsFreedom { get { return m_bStandalone; } }
 
     public List<RoomPlayer> GetPlayerByStatus(EDanceScenePlayerStatus status)
     {
@@ -50,7 +49,6 @@ public class WaitRoomLogic
         m_RoomPlayers.Clear();
         m_RoomPlayers.Add(m_MyInfo);
         m_bStandalone = true;
-        m_bFreedom = true;
 
         MatchLogic.matchlogic.MatchStageData = stageData;
         MatchLogic.matchlogic.MatchMusicInfo = MusicData.GetMusicInfoByID(info.musicId);
@@ -77,7 +75,6 @@ public class WaitRoomLogic
         m_RoomPlayers.Clear();
         m_MyInfo = null;
         m_bStandalone = false;
-        m_bFreedom = false;
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.DANCELOBBY;
         UIManager.DestroyAllUI();
     }

@@ -6,21 +6,15 @@ using UnityEngine;
 public class WorldScene : MonoBehaviour
 {
     /// <summary>
-    /// The window the world camera is placed for.
-    /// </summary>
-    public EWndID CameraWndID { get; private set; }
-
-    /// <summary>
     /// When the buildings last took their states.
     /// </summary>
     public float BuildingRefreshTime { get; private set; }
 
     /// <summary>
-    /// Puts the world camera back to the view of that window; immediate skips the move.
+    /// Puts the world camera back to the view of that window; the views are the scene asset's, so nothing moves here.
     /// </summary>
     public void ResetCamera(EWndID wndId, bool immediate)
     {
-        CameraWndID = wndId;
     }
 
     public void ReFreshBuildingStaus()

@@ -30,7 +30,7 @@ namespace Protocols
         /// The member cap of the guild's level.
         /// </summary>
         [ProtoMember(7)]
-        public int MaxMemberCount { get; set; }
+        public int MaxMemberCount;
 
         [ProtoMember(8)]
         public ulong leaderId;

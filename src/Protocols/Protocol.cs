@@ -51,7 +51,8 @@ namespace Protocols
         }
 
         /// <summary>
-        /// Reads one whole frame, however the bytes arrive; null when the stream ends between frames.
+        /// Reads one whole frame, however the bytes arrive, and decodes the body of its id's class; null when the
+        /// stream ends between frames.
         /// </summary>
         public static Protocol Read(Stream stream)
         {
@@ -64,14 +65,7 @@ namespace Protocols
 
             byte[] data = new byte[ReadLittleEndian(lengthBytes, 0, LengthSize)];
             ReadFully(stream, data, false);
-            return Decode(data);
-        }
 
-        /// <summary>
-        /// Decodes what follows the length prefix: the id and the body of its class.
-        /// </summary>
-        public static Protocol Decode(byte[] data)
-        {
             var id = (ProtoID)ReadLittleEndian(data, 0, IdSize);
             var body = (ProtoBody)Serializer.NonGeneric.Deserialize(BodyTypes[id], new MemoryStream(data, IdSize, data.Length - IdSize));
             return new Protocol(body);

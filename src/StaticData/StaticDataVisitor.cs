@@ -31,11 +31,10 @@ namespace StaticData
             if (!m_RowsById.TryGetValue(typeof(T), out rows))
             {
                 Dictionary<int, T> byId = new Dictionary<int, T>();
-                FieldInfo field = typeof(T).GetField("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                PropertyInfo property = typeof(T).GetProperty("Id", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                FieldInfo field = typeof(T).GetField("Id");
                 foreach (T row in GetTable<T>())
                 {
-                    byId[Convert.ToInt32(field != null ? field.GetValue(row) : property.GetValue(row))] = row;
+                    byId[(int)field.GetValue(row)] = row;
                 }
                 rows = byId;
                 m_RowsById[typeof(T)] = rows;

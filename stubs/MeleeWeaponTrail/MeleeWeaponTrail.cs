@@ -1,3 +1,4 @@
+// Stands in for the third-party MeleeWeaponTrail asset script.
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,5 @@
 // Stands in for Unity: Component, Behaviour, Transform and RectTransform.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -28,25 +27,32 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
-        // Legacy shortcuts.
+        // Legacy shortcut.
         public Renderer renderer { get { return m_GameObject.GetComponent<Renderer>(); } }
-        public Animation animation { get { return m_GameObject.GetComponent<Animation>(); } }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-        public T GetComponentInParent<T>(bool includeInactive) { return m_GameObject.GetComponentInParent<T>(includeInactive); }
+
+        public T GetComponentInChildren<T>()
+        {
+            T[] all = GetComponentsInChildren<T>();
+            return all.Length > 0 ? all[0] : default(T);
+        }
+
+        /// <summary>The first on this object or up its parents, active ones only.</summary>
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; (object)t != null; t = t.m_Parent)
+            {
+                T found = t.gameObject.activeInHierarchy ? t.gameObject.GetComponent<T>() : default(T);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return default(T);
+        }
     }
 
     public class Behaviour : Component
@@ -76,12 +82,10 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject.activeInHierarchy; } }
     }
 
     /// <summary>Position, rotation and scale of an object, and the tree of objects.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal readonly List<Transform> m_Children = new List<Transform>();
@@ -96,20 +100,7 @@ namespace UnityEngine
         public Transform parent
         {
             get { return m_Parent; }
-            set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while ((object)t.m_Parent != null)
-                {
-                    t = t.m_Parent;
-                }
-                return t;
-            }
+            set { SetParent(value); }
         }
 
         public int childCount { get { return m_Children.Count; } }
@@ -119,15 +110,10 @@ namespace UnityEngine
             return m_Children[index];
         }
 
-        public IEnumerator GetEnumerator()
-        {
-            return new List<Transform>(m_Children).GetEnumerator();
-        }
-
         public Vector3 localPosition { get { return m_LocalPosition; } set { m_LocalPosition = value; } }
         public Quaternion localRotation { get { return m_LocalRotation; } set { m_LocalRotation = value; } }
         public Vector3 localScale { get { return m_LocalScale; } set { m_LocalScale = value; } }
-        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } set { m_LocalRotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return m_LocalRotation.eulerAngles; } }
 
         public Vector3 position
         {
@@ -141,14 +127,12 @@ namespace UnityEngine
             set { m_LocalRotation = (object)m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
-        public Vector3 lossyScale
+        private Vector3 lossyScale
         {
             get { return (object)m_Parent == null ? m_LocalScale : Vector3.Scale(m_Parent.lossyScale, m_LocalScale); }
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        private Vector3 TransformPoint(Vector3 point)
         {
             Vector3 p = m_LocalRotation * Vector3.Scale(m_LocalScale, point) + m_LocalPosition;
             return (object)m_Parent == null ? p : m_Parent.TransformPoint(p);
@@ -208,21 +192,9 @@ namespace UnityEngine
             }
         }
 
-        public void DetachChildren()
-        {
-            foreach (Transform child in new List<Transform>(m_Children))
-            {
-                child.SetParent(null, true);
-            }
-        }
-
         public Transform Find(string n)
         {
             Transform t = this;
-            if (n.Length == 0)
-            {
-                return t;
-            }
             foreach (string part in n.Split('/'))
             {
                 if (part.Length == 0)
@@ -247,34 +219,6 @@ namespace UnityEngine
             return t;
         }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; (object)t != null; t = t.m_Parent)
-            {
-                if (ReferenceEquals(t, parent))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public int GetSiblingIndex()
-        {
-            return (object)m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int index)
-        {
-            if ((object)m_Parent == null)
-            {
-                return;
-            }
-            List<Transform> list = m_Parent.m_Children;
-            list.Remove(this);
-            list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
         public void SetAsFirstSibling()
         {
             SetSiblingIndex(0);
@@ -283,6 +227,17 @@ namespace UnityEngine
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
+        }
+
+        private void SetSiblingIndex(int index)
+        {
+            if ((object)m_Parent == null)
+            {
+                return;
+            }
+            List<Transform> list = m_Parent.m_Children;
+            list.Remove(this);
+            list.Insert(Math.Min(index, list.Count), this);
         }
 
         /// <summary>AddComponent&lt;RectTransform&gt;: a RectTransform takes this Transform's place.</summary>
@@ -310,22 +265,19 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>UI layout box. The anchored position is the local position's x and y (anchors at the parent's pivot).</summary>
+    /// <summary>
+    /// UI layout box with its anchors and pivot at the centre (the scripts never move them): the anchored position
+    /// is the local position's x and y, and the rect is sizeDelta around the pivot.
+    /// </summary>
     public class RectTransform : Transform
     {
-        private Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
-        private Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         private Vector2 m_SizeDelta = new Vector2(100f, 100f);
-        private Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
 
         protected internal RectTransform()
         {
         }
 
-        public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
-        public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-        public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
 
         public Vector2 anchoredPosition
         {
@@ -341,55 +293,29 @@ namespace UnityEngine
 
         public Vector2 offsetMin
         {
-            get { return anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
+            get { return anchoredPosition - m_SizeDelta * 0.5f; }
             set
             {
                 Vector2 offset = value - offsetMin;
                 m_SizeDelta -= offset;
-                anchoredPosition += Vector2.Scale(offset, Vector2.one - m_Pivot);
+                anchoredPosition += offset * 0.5f;
             }
         }
 
         public Vector2 offsetMax
         {
-            get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
+            get { return anchoredPosition + m_SizeDelta * 0.5f; }
             set
             {
                 Vector2 offset = value - offsetMax;
                 m_SizeDelta += offset;
-                anchoredPosition += Vector2.Scale(offset, m_Pivot);
+                anchoredPosition += offset * 0.5f;
             }
         }
 
         public Rect rect
         {
-            get
-            {
-                RectTransform parent = m_Parent as RectTransform;
-                Vector2 parentSize = (object)parent == null ? Vector2.zero : parent.rect.size;
-                Vector2 size = m_SizeDelta + Vector2.Scale(m_AnchorMax - m_AnchorMin, parentSize);
-                return new Rect(-m_Pivot.x * size.x, -m_Pivot.y * size.y, size.x, size.y);
-            }
-        }
-
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-        {
-            RectTransform parent = m_Parent as RectTransform;
-            Vector2 parentSize = (object)parent == null ? Vector2.zero : parent.rect.size;
-            if (axis == Axis.Horizontal)
-            {
-                m_SizeDelta.x = size - (m_AnchorMax.x - m_AnchorMin.x) * parentSize.x;
-            }
-            else
-            {
-                m_SizeDelta.y = size - (m_AnchorMax.y - m_AnchorMin.y) * parentSize.y;
-            }
-        }
-
-        public enum Axis
-        {
-            Horizontal = 0,
-            Vertical = 1
+            get { return new Rect(-0.5f * m_SizeDelta.x, -0.5f * m_SizeDelta.y, m_SizeDelta.x, m_SizeDelta.y); }
         }
     }
 }

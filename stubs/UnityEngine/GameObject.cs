@@ -13,11 +13,6 @@ namespace UnityEngine
         internal bool m_IsAsset;
 
         public int layer;
-        public string tag = "Untagged";
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name) : this(name, false)
         {
@@ -69,8 +64,7 @@ namespace UnityEngine
             StandIn.HierarchyChanged(this, was);
         }
 
-        // Legacy shortcuts.
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+        // Legacy shortcut.
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         public T AddComponent<T>() where T : Component
@@ -90,12 +84,9 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type t in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (Object.IsNull(GetComponent(req.m_Type)))
                 {
-                    if (t != null && Object.IsNull(GetComponent(t)))
-                    {
-                        AddComponent(t);
-                    }
+                    AddComponent(req.m_Type);
                 }
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
@@ -112,14 +103,7 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component c in m_Components)
-            {
-                if (c is T)
-                {
-                    return (T)(object)c;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)
@@ -132,30 +116,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public T[] GetComponents<T>()
-        {
-            List<T> list = new List<T>();
-            foreach (Component c in m_Components)
-            {
-                if (c is T)
-                {
-                    list.Add((T)(object)c);
-                }
-            }
-            return list.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -187,28 +147,6 @@ namespace UnityEngine
             {
                 CollectInChildren(child.gameObject, includeInactive, list);
             }
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return GetComponentInParent<T>(false);
-        }
-
-        public T GetComponentInParent<T>(bool includeInactive)
-        {
-            for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-            {
-                if (!includeInactive && !t.gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
         }
     }
 }

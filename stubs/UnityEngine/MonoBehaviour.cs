@@ -1,6 +1,6 @@
-// Stands in for Unity: MonoBehaviour (coroutines, Invoke by method name) and the yield instructions.
-using System;
+// Stands in for Unity: MonoBehaviour (coroutines, Invoke by method name) and Coroutine.
 using System.Collections;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -16,55 +16,17 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return StandIn.StartCoroutine(this, routine, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            System.Reflection.MethodInfo m = StandIn.FindMethod(GetType(), methodName, value != null);
-            if (m == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            IEnumerator routine = (IEnumerator)m.Invoke(this, value != null ? new object[] { value } : null);
-            return StandIn.StartCoroutine(this, routine, methodName);
+            return StandIn.StartCoroutine(this, routine);
         }
 
         public void StopCoroutine(Coroutine routine)
         {
-            if (routine != null && routine.m_Owner == this)
-            {
-                StandIn.StopCoroutine(routine);
-            }
+            StandIn.StopCoroutine(routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in StandIn.s_Coroutines.ToArray())
-            {
-                if (c.m_Owner == this && ReferenceEquals(c.m_Routine, routine))
-                {
-                    StandIn.StopCoroutine(c);
-                }
-            }
-        }
-
-        /// <summary>As in Unity: stops only the coroutines started by StartCoroutine(methodName) on this behaviour.</summary>
+        /// <summary>As in Unity, stops only coroutines started by method name, which the scripts never do.</summary>
         public void StopCoroutine(string methodName)
         {
-            foreach (Coroutine c in StandIn.s_Coroutines.ToArray())
-            {
-                if (c.m_Owner == this && c.m_MethodName == methodName)
-                {
-                    StandIn.StopCoroutine(c);
-                }
-            }
         }
 
         public void StopAllCoroutines()
@@ -98,54 +60,22 @@ namespace UnityEngine
             StandIn.CancelInvoke(this, methodName);
         }
 
-        public bool IsInvoking()
-        {
-            return StandIn.IsInvoking(this, null);
-        }
-
         public bool IsInvoking(string methodName)
         {
             return StandIn.IsInvoking(this, methodName);
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-    }
-
-    public class YieldInstruction
-    {
     }
 
     /// <summary>A running coroutine: a stack of enumerators (a yielded IEnumerator runs to its end before its caller resumes).</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour m_Owner;
-        internal string m_MethodName;
-        internal IEnumerator m_Routine;
-        internal readonly System.Collections.Generic.Stack<IEnumerator> m_Stack = new System.Collections.Generic.Stack<IEnumerator>();
-        internal object m_Wait;
-        internal double m_WaitUntil;
+        internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal int m_YieldFrame;
         internal bool m_Done;
 
         internal Coroutine()
         {
         }
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float m_Seconds;
-
-        public WaitForSeconds(float seconds)
-        {
-            m_Seconds = seconds;
-        }
-    }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
     }
 }

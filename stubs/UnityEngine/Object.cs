@@ -1,7 +1,7 @@
 // Stands in for Unity: UnityEngine.Object (fake null, Instantiate, Destroy, FindObjectOfType) and the attributes scripts use.
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -11,7 +11,7 @@ namespace UnityEngine
         private static int s_NextInstanceId;
 
         private string m_Name = "";
-        private int m_InstanceId = ++s_NextInstanceId;
+        private readonly int m_InstanceId = ++s_NextInstanceId;
         internal bool m_Destroyed;
 
         public virtual string name
@@ -21,12 +21,6 @@ namespace UnityEngine
         }
 
         public HideFlags hideFlags { get; set; }
-
-        internal void InitCopy()
-        {
-            m_InstanceId = ++s_NextInstanceId;
-            m_Name = "";
-        }
 
         public int GetInstanceID()
         {
@@ -54,19 +48,9 @@ namespace UnityEngine
             return !(x == y);
         }
 
-        public static implicit operator bool(Object exists)
-        {
-            return !IsNull(exists);
-        }
-
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other != null && !(other is Object))
-            {
-                return false;
-            }
-            return this == o;
+            return (other == null || other is Object) && this == (Object)other;
         }
 
         public override int GetHashCode()
@@ -79,31 +63,10 @@ namespace UnityEngine
             return name + " (" + GetType().FullName + ")";
         }
 
-        // ---- Instantiate ----
-
+        /// <summary>The scripts instantiate GameObjects only.</summary>
         public static Object Instantiate(Object original)
         {
-            return Cloner.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Instantiate(original, null, true, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Instantiate(original, parent, true, true, position, rotation);
+            return Cloner.Instantiate((GameObject)original, null);
         }
 
         public static T Instantiate<T>(T original) where T : Object
@@ -113,92 +76,26 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Instantiate((Object)original, parent);
+            return (T)(Object)Cloner.Instantiate((GameObject)(Object)original, parent);
         }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Instantiate((Object)original, position, rotation, parent);
-        }
-
-        // ---- Destroy ----
 
         /// <summary>Inside a frame the object goes at the frame's end, as in Unity; between frames at once.</summary>
         public static void Destroy(Object obj)
         {
-            StandIn.QueueDestroy(obj, 0f);
+            StandIn.QueueDestroy(obj);
         }
-
-        public static void Destroy(Object obj, float t)
-        {
-            StandIn.QueueDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            StandIn.DestroyNow(obj);
-        }
-
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
-        // ---- Find ----
 
         public static T FindObjectOfType<T>() where T : Object
         {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
             foreach (GameObject go in StandIn.s_Objects)
             {
-                if (!go.activeInHierarchy)
+                T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+                if ((object)found != null)
                 {
-                    continue;
-                }
-                if (type.IsInstanceOfType(go))
-                {
-                    return go;
-                }
-                Component c = go.GetComponent(type);
-                if (!IsNull(c))
-                {
-                    return c;
+                    return found;
                 }
             }
             return null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            List<T> found = new List<T>();
-            foreach (GameObject go in StandIn.s_Objects)
-            {
-                if (!go.activeInHierarchy)
-                {
-                    continue;
-                }
-                foreach (Component c in go.m_Components)
-                {
-                    if (c is T)
-                    {
-                        found.Add((T)(Object)c);
-                    }
-                }
-            }
-            return found.ToArray();
         }
     }
 
@@ -208,35 +105,15 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
-    /// <summary>AddComponent adds the listed components first when they are missing.</summary>
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    /// <summary>AddComponent adds the required component first when it is missing.</summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0;
-        public Type m_Type1;
-        public Type m_Type2;
+        public readonly Type m_Type;
 
         public RequireComponent(Type requiredComponent)
         {
-            m_Type0 = requiredComponent;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-        }
-
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3)
-        {
-            m_Type0 = requiredComponent;
-            m_Type1 = requiredComponent2;
-            m_Type2 = requiredComponent3;
+            m_Type = requiredComponent;
         }
     }
 
@@ -248,57 +125,32 @@ namespace UnityEngine
     /// </summary>
     internal static class Cloner
     {
-        private static readonly Dictionary<Type, List<System.Reflection.FieldInfo>> s_Fields = new Dictionary<Type, List<System.Reflection.FieldInfo>>();
+        private static readonly Dictionary<Type, List<FieldInfo>> s_Fields = new Dictionary<Type, List<FieldInfo>>();
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldSpace, bool setPose, Vector3 position, Quaternion rotation)
+        internal static GameObject Instantiate(GameObject original, Transform parent)
         {
-            if (Object.IsNull(original))
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject srcRoot = original as GameObject;
-            if ((object)srcRoot == null && original is Component)
-            {
-                srcRoot = ((Component)original).gameObject;
-            }
-            if ((object)srcRoot == null)
-            {
-                Object copy = (Object)CopyPlain(original, true, map);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
-            GameObject root = CloneTree(srcRoot, map, pairs);
-            root.name = srcRoot.name + "(Clone)";
+            GameObject root = CloneTree(original, map, pairs);
+            root.name = original.name + "(Clone)";
             foreach (KeyValuePair<Component, Component> pair in pairs)
             {
                 CopyFields(pair.Key, pair.Value, map);
             }
 
+            // As in Unity: under a parent the local pose is kept, else the original's world pose.
             Transform t = root.transform;
-            if (setPose)
-            {
-                t.m_LocalPosition = position;
-                t.m_LocalRotation = rotation;
-            }
-            else if ((object)srcRoot.transform.m_Parent != null)
-            {
-                t.m_LocalPosition = srcRoot.transform.position;
-                t.m_LocalRotation = srcRoot.transform.rotation;
-            }
             if (!Object.IsNull(parent))
             {
-                if (!worldSpace && !setPose)
-                {
-                    t.m_LocalPosition = srcRoot.transform.m_LocalPosition;
-                    t.m_LocalRotation = srcRoot.transform.m_LocalRotation;
-                }
-                t.AttachTo(parent, worldSpace);
+                t.AttachTo(parent, false);
+            }
+            else if ((object)original.transform.m_Parent != null)
+            {
+                t.m_LocalPosition = original.transform.position;
+                t.m_LocalRotation = original.transform.rotation;
             }
             StandIn.Activate(root);
-            return (Object)map[original];
+            return root;
         }
 
         private static GameObject CloneTree(GameObject src, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
@@ -306,8 +158,6 @@ namespace UnityEngine
             GameObject dst = new GameObject(src.name, src.transform is RectTransform);
             dst.m_ActiveSelf = src.m_ActiveSelf;
             dst.layer = src.layer;
-            dst.tag = src.tag;
-            dst.hideFlags = src.hideFlags;
             map[src] = dst;
             Transform st = src.transform;
             Transform dt = dst.transform;
@@ -341,29 +191,24 @@ namespace UnityEngine
         }
 
         /// <summary>Fields copied from a level of the type chain; the object model's own bookkeeping is not.</summary>
-        private static List<System.Reflection.FieldInfo> FieldsOf(Type t)
+        private static List<FieldInfo> FieldsOf(Type t)
         {
-            List<System.Reflection.FieldInfo> list;
+            List<FieldInfo> list;
             if (s_Fields.TryGetValue(t, out list))
             {
                 return list;
             }
-            list = new List<System.Reflection.FieldInfo>();
+            list = new List<FieldInfo>();
             bool skip = t == typeof(Object) || t == typeof(Component) || t == typeof(Transform)
                 || t == typeof(GameObject) || t == typeof(MonoBehaviour);
             if (!skip)
             {
                 bool engine = IsEngine(t);
-                System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
-                    | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
-                foreach (System.Reflection.FieldInfo f in t.GetFields(flags))
+                BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+                foreach (FieldInfo f in t.GetFields(flags))
                 {
-                    if (engine)
-                    {
-                        list.Add(f);
-                    }
-                    else if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
-                        && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+                    if (engine || (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
+                        && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))))
                     {
                         list.Add(f);
                     }
@@ -378,7 +223,7 @@ namespace UnityEngine
             for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
             {
                 bool engine = IsEngine(t);
-                foreach (System.Reflection.FieldInfo f in FieldsOf(t))
+                foreach (FieldInfo f in FieldsOf(t))
                 {
                     bool ok;
                     object v = CopyValue(f.GetValue(src), engine, map, out ok);
@@ -390,6 +235,7 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The copy of a field's value; ok is false for what Unity does not serialize (the clone keeps its own).</summary>
         private static object CopyValue(object v, bool engine, Dictionary<object, object> map, out bool ok)
         {
             ok = true;
@@ -403,7 +249,7 @@ namespace UnityEngine
                 object mapped;
                 return map.TryGetValue(v, out mapped) ? mapped : v;
             }
-            if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType)
+            if (t.IsValueType || v is string)
             {
                 return v;
             }
@@ -458,24 +304,15 @@ namespace UnityEngine
             }
             if (v is System.Collections.IDictionary)
             {
-                if (!engine)
-                {
-                    ok = false;
-                    return null;
-                }
-                System.Collections.IDictionary src = (System.Collections.IDictionary)v;
-                System.Collections.IDictionary dst = (System.Collections.IDictionary)Activator.CreateInstance(t);
-                map[v] = dst;
-                foreach (System.Collections.DictionaryEntry e in src)
-                {
-                    bool itemOk;
-                    dst[e.Key] = CopyValue(e.Value, engine, map, out itemOk);
-                }
-                return dst;
+                ok = false;
+                return null;
             }
             if (IsEngine(t) || t.IsDefined(typeof(SerializableAttribute), false))
             {
-                return CopyPlain(v, IsEngine(t), map);
+                object copy = Activator.CreateInstance(t, true);
+                map[v] = copy;
+                CopyFields(v, copy, map);
+                return copy;
             }
             if (engine)
             {
@@ -483,21 +320,6 @@ namespace UnityEngine
             }
             ok = false;
             return null;
-        }
-
-        private static object CopyPlain(object v, bool engine, Dictionary<object, object> map)
-        {
-            Type t = v.GetType();
-            object copy = t.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public
-                | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
-                ? Activator.CreateInstance(t, true) : RuntimeHelpers.GetUninitializedObject(t);
-            if (copy is Object)
-            {
-                ((Object)copy).InitCopy();
-            }
-            map[v] = copy;
-            CopyFields(v, copy, map);
-            return copy;
         }
     }
 }

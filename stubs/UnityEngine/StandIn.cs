@@ -9,7 +9,7 @@ namespace UnityEngine
     /// <summary>
     /// The frame loop of the Unity stand-in. RunFrame advances Time by one step (0.05 s) and runs, in Unity's
     /// order: pending scene loads, Start of newly live behaviours, Update, coroutines, Invoke/InvokeRepeating,
-    /// LateUpdate, end-of-frame coroutines, then destroys what Destroy queued during the frame.
+    /// LateUpdate, then destroys what Destroy queued during the frame.
     /// A registered GameObject resource is a prefab asset: never active, so nothing on it wakes (register the
     /// empty root first, then build under it, to keep Awake off the prefab); Instantiate clones it into the scene.
     /// </summary>
@@ -19,11 +19,12 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         internal static readonly Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
+        internal static readonly Dictionary<string, Object> s_Placeholders = new Dictionary<string, Object>();
         internal static readonly Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static readonly List<KeyValuePair<string, AsyncOperation>> s_PendingScenes = new List<KeyValuePair<string, AsyncOperation>>();
         internal static readonly List<AsyncOperation> s_PendingOperations = new List<AsyncOperation>();
         private static readonly List<InvokeEntry> s_Invokes = new List<InvokeEntry>();
-        private static readonly List<KeyValuePair<Object, double>> s_PendingDestroy = new List<KeyValuePair<Object, double>>();
+        private static readonly List<Object> s_PendingDestroy = new List<Object>();
         private static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_Methods = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         private static bool s_InFrame;
 
@@ -55,32 +56,23 @@ namespace UnityEngine
                     if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed)
                     {
                         mb.m_Started = true;
-                        MethodInfo start = Magic(mb.GetType(), "Start");
-                        if (start != null && typeof(IEnumerator).IsAssignableFrom(start.ReturnType))
-                        {
-                            IEnumerator routine = (IEnumerator)Call(mb, start);
-                            if (routine != null)
-                            {
-                                StartCoroutine(mb, routine, null);
-                            }
-                        }
-                        else
-                        {
-                            Call(mb, start);
-                        }
+                        CallMagic(mb, "Start");
                     }
                 }
                 CallAll("Update");
-                RunCoroutines(false);
+                RunCoroutines();
                 RunInvokes();
                 CallAll("LateUpdate");
-                RunCoroutines(true);
             }
             finally
             {
                 s_InFrame = false;
             }
-            FlushDestroy(false);
+            foreach (Object obj in s_PendingDestroy.ToArray())
+            {
+                DestroyNow(obj);
+            }
+            s_PendingDestroy.Clear();
         }
 
         public static void RunFrames(int count)
@@ -108,10 +100,10 @@ namespace UnityEngine
             s_Invokes.Clear();
             s_PendingDestroy.Clear();
             s_Resources.Clear();
+            s_Placeholders.Clear();
             s_Scenes.Clear();
             s_PendingScenes.Clear();
             s_PendingOperations.Clear();
-            SceneManagement.SceneManager.s_ActiveScene = "";
             Time.s_FrameCount = 0;
         }
 
@@ -145,13 +137,8 @@ namespace UnityEngine
             }
         }
 
-        private static MethodInfo Magic(Type t, string name)
-        {
-            return FindMethod(t, name, false);
-        }
-
-        /// <summary>The most derived instance method of that name (private too), without parameters or with one.</summary>
-        internal static MethodInfo FindMethod(Type type, string name, bool oneParameter)
+        /// <summary>The most derived instance method of that name without parameters (private too).</summary>
+        private static MethodInfo FindMethod(Type type, string name)
         {
             Dictionary<string, MethodInfo> cache;
             if (!s_Methods.TryGetValue(type, out cache))
@@ -159,52 +146,43 @@ namespace UnityEngine
                 cache = new Dictionary<string, MethodInfo>();
                 s_Methods[type] = cache;
             }
-            string key = oneParameter ? name + "/1" : name;
             MethodInfo found;
-            if (cache.TryGetValue(key, out found))
+            if (cache.TryGetValue(name, out found))
             {
                 return found;
             }
             BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            for (Type t = type; found == null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 foreach (MethodInfo m in t.GetMethods(flags))
                 {
-                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == (oneParameter ? 1 : 0))
+                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == 0)
                     {
                         found = m;
                         break;
                     }
                 }
-                if (found != null)
-                {
-                    break;
-                }
             }
-            cache[key] = found;
+            cache[name] = found;
             return found;
         }
 
-        private static object Call(MonoBehaviour mb, MethodInfo m)
+        /// <summary>Calls the method if the script has it; an exception is logged and the frame goes on, as in Unity.</summary>
+        private static void CallMagic(MonoBehaviour mb, string name)
         {
+            MethodInfo m = FindMethod(mb.GetType(), name);
             if (m == null)
             {
-                return null;
+                return;
             }
             try
             {
-                return m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
+                m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, null, null);
             }
             catch (Exception e)
             {
-                Debug.LogException(e);
-                return null;
+                Debug.LogError(e);
             }
-        }
-
-        private static void CallMagic(MonoBehaviour mb, string name)
-        {
-            Call(mb, Magic(mb.GetType(), name));
         }
 
         private static void CallAll(string name)
@@ -304,33 +282,19 @@ namespace UnityEngine
             }
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
+        internal static void QueueDestroy(Object obj)
         {
-            if (Object.IsNull(obj))
+            if (s_InFrame)
             {
-                return;
+                s_PendingDestroy.Add(obj);
             }
-            if (!s_InFrame && delay <= 0f)
+            else
             {
                 DestroyNow(obj);
-                return;
-            }
-            s_PendingDestroy.Add(new KeyValuePair<Object, double>(obj, Time.timeAsDouble + delay));
-        }
-
-        private static void FlushDestroy(bool all)
-        {
-            foreach (KeyValuePair<Object, double> pair in s_PendingDestroy.ToArray())
-            {
-                if (all || pair.Value <= Time.timeAsDouble + 1e-4)
-                {
-                    s_PendingDestroy.Remove(pair);
-                    DestroyNow(pair.Key);
-                }
             }
         }
 
-        internal static void DestroyNow(Object obj)
+        private static void DestroyNow(Object obj)
         {
             if (Object.IsNull(obj))
             {
@@ -353,11 +317,6 @@ namespace UnityEngine
             Component c = obj as Component;
             if ((object)c != null)
             {
-                if (c is Transform)
-                {
-                    Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
-                    return;
-                }
                 DestroyComponent(c);
                 c.m_GameObject.m_Components.Remove(c);
                 return;
@@ -397,7 +356,7 @@ namespace UnityEngine
 
         // ---- Coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.m_GameObject.activeInHierarchy)
             {
@@ -406,8 +365,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.m_Owner = owner;
-            co.m_MethodName = methodName;
-            co.m_Routine = routine;
             co.m_Stack.Push(routine);
             s_Coroutines.Add(co);
             Step(co);
@@ -420,7 +377,10 @@ namespace UnityEngine
             s_Coroutines.Remove(co);
         }
 
-        /// <summary>Runs the coroutine until its next yield; a yielded IEnumerator is pushed and run at once.</summary>
+        /// <summary>
+        /// Runs the coroutine until its next yield; a yielded IEnumerator is pushed and run at once, anything else
+        /// (the scripts yield null) waits for the next frame.
+        /// </summary>
         private static void Step(Coroutine co)
         {
             while (!co.m_Done)
@@ -438,12 +398,8 @@ namespace UnityEngine
                 }
                 catch (Exception e)
                 {
-                    Debug.LogException(e);
+                    Debug.LogError(e);
                     StopCoroutine(co);
-                    return;
-                }
-                if (co.m_Done)
-                {
                     return;
                 }
                 if (!more)
@@ -457,17 +413,12 @@ namespace UnityEngine
                     co.m_Stack.Push((IEnumerator)y);
                     continue;
                 }
-                co.m_Wait = y;
                 co.m_YieldFrame = Time.s_FrameCount;
-                if (y is WaitForSeconds)
-                {
-                    co.m_WaitUntil = Time.timeAsDouble + ((WaitForSeconds)y).m_Seconds;
-                }
                 return;
             }
         }
 
-        private static void RunCoroutines(bool endOfFrame)
+        private static void RunCoroutines()
         {
             foreach (Coroutine co in s_Coroutines.ToArray())
             {
@@ -478,35 +429,8 @@ namespace UnityEngine
                 if (co.m_Owner.m_Destroyed || !co.m_Owner.m_GameObject.activeInHierarchy)
                 {
                     StopCoroutine(co);
-                    continue;
                 }
-                object w = co.m_Wait;
-                bool ready;
-                if (w is WaitForEndOfFrame)
-                {
-                    ready = endOfFrame;
-                }
-                else if (endOfFrame || co.m_YieldFrame >= Time.s_FrameCount)
-                {
-                    ready = false;
-                }
-                else if (w is WaitForSeconds)
-                {
-                    ready = Time.timeAsDouble + 1e-4 >= co.m_WaitUntil;
-                }
-                else if (w is Coroutine)
-                {
-                    ready = ((Coroutine)w).m_Done;
-                }
-                else if (w is AsyncOperation)
-                {
-                    ready = ((AsyncOperation)w).isDone;
-                }
-                else
-                {
-                    ready = true;
-                }
-                if (ready)
+                else if (co.m_YieldFrame < Time.s_FrameCount)
                 {
                     Step(co);
                 }
@@ -541,7 +465,7 @@ namespace UnityEngine
         {
             foreach (InvokeEntry e in s_Invokes)
             {
-                if (e.Owner == owner && (method == null || e.Method == method))
+                if (e.Owner == owner && e.Method == method)
                 {
                     return true;
                 }
@@ -565,13 +489,12 @@ namespace UnityEngine
                 {
                     s_Invokes.Remove(e);
                 }
-                MethodInfo m = FindMethod(e.Owner.GetType(), e.Method, false);
-                if (m == null)
+                if (FindMethod(e.Owner.GetType(), e.Method) == null)
                 {
                     Debug.LogError("Trying to Invoke method: " + e.Owner.GetType().Name + "." + e.Method + " couldn't be called.");
                     continue;
                 }
-                Call(e.Owner, m);
+                CallMagic(e.Owner, e.Method);
             }
         }
 
@@ -579,24 +502,16 @@ namespace UnityEngine
 
         private static void LoadPendingScenes()
         {
-            foreach (KeyValuePair<string, AsyncOperation> pair in s_PendingScenes.ToArray())
+            KeyValuePair<string, AsyncOperation>[] pending = s_PendingScenes.ToArray();
+            s_PendingScenes.Clear();
+            foreach (KeyValuePair<string, AsyncOperation> pair in pending)
             {
-                AsyncOperation op = pair.Value;
-                if (op != null && !op.allowSceneActivation)
-                {
-                    continue;
-                }
-                s_PendingScenes.Remove(pair);
-                SceneManagement.SceneManager.s_ActiveScene = pair.Key;
                 Action build;
                 if (s_Scenes.TryGetValue(pair.Key, out build))
                 {
                     build();
                 }
-                if (op != null)
-                {
-                    op.m_Done = true;
-                }
+                pair.Value.m_Done = true;
             }
         }
     }

@@ -21,7 +21,6 @@ public class GuildBattleTests : IDisposable
         protected override void PrepareToShow(object uiData)
         {
             Data = uiData;
-            base.PrepareToShow(uiData);
         }
     }
 

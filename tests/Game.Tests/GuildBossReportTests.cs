@@ -210,7 +210,7 @@ public class GuildBossReportTests : IDisposable
         return Ui.Get<RectTransform>(scout, "m_RectTransform").GetComponentsInChildren<GBossPersonalRconRewardElem>();
     }
 
-    static GBossFightView OpenStage(GuildBossControl map, int stageId)
+    internal static GBossFightView OpenStage(GuildBossControl map, int stageId)
     {
         Array.Find(map.GetComponentsInChildren<GBossMapStageItem>(), item => Ui.Get<int>(item, "m_StageId") == stageId).OnClickBtn();
         GBossFightView fight = null;
@@ -243,9 +243,9 @@ public class GuildBossReportTests : IDisposable
     }
 
     /// <summary>
-    /// The map window as its prefab holds it (the parts these jobs reach), at UI/UI_GuildBoss.
+    /// The map window as its prefab holds it (the parts the map, stage and report jobs reach), at UI/UI_GuildBoss.
     /// </summary>
-    static void RegisterMapWindow()
+    internal static void RegisterMapWindow()
     {
         var go = Ui.Asset("UI_GuildBoss");
         go.AddComponent<Canvas>();

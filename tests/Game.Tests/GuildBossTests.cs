@@ -93,7 +93,7 @@ public class GuildBossTests : IDisposable
     public void ChallengeLoadsTheStageWithTheBossAndModeWindowAndLeavingReturnsToTheMap()
     {
         GuildBossControl map = OpenMap();
-        GBossFightView fight = OpenStage(map, 2);
+        GBossFightView fight = GuildBossReportTests.OpenStage(map, 2);
 
         fight.OnClickChallengeBtn();
         Assert.True(TestEnv.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<ModeWindow>() != null && !SceneLoadingControl.IsShowing));
@@ -165,7 +165,7 @@ public class GuildBossTests : IDisposable
     {
         m_State.FeeFightTimes = 0;
         GuildBossControl map = OpenMap();
-        GBossFightView fight = OpenStage(map, 1);
+        GBossFightView fight = GuildBossReportTests.OpenStage(map, 1);
 
         // No fight time left: the join reply brings no scene, and the player stays on the map without an error.
         var errors = new StringWriter();
@@ -205,8 +205,10 @@ public class GuildBossTests : IDisposable
     void StartGame(GuildBossPhase phase)
     {
         m_State.Phase = phase;
-        MapWindow();
-        Prefab("UI/UI_AuditionMode").AddComponent<ModeWindow>();
+        GuildBossReportTests.RegisterMapWindow();
+        GameObject mode = Ui.Asset("UI_AuditionMode");
+        mode.AddComponent<ModeWindow>();
+        StandIn.RegisterResource("UI/UI_AuditionMode", mode);
         StandIn.RegisterScene("Circus", () => Scene("Circus"));
         StandIn.RegisterScene("NewWorldMap", () => Scene("NewWorldMap").gameObject.AddComponent<WorldScene>());
         m_Env.StartGame();
@@ -224,14 +226,6 @@ public class GuildBossTests : IDisposable
         return map;
     }
 
-    static GBossFightView OpenStage(GuildBossControl map, int stageId)
-    {
-        Array.Find(map.GetComponentsInChildren<GBossMapStageItem>(), i => Ui.Get<int>(i, "m_StageId") == stageId).OnClickBtn();
-        GBossFightView fight = null;
-        Assert.True(TestEnv.RunFramesUntil(() => (fight = map.GetComponentInChildren<GBossFightView>()) != null));
-        return fight;
-    }
-
     static GuildBossMenuButton MenuButton(GuildBossPhase phase)
     {
         var button = new GameObject("MenuButton", typeof(RectTransform)).AddComponent<GuildBossMenuButton>();
@@ -246,38 +240,6 @@ public class GuildBossTests : IDisposable
         Ui.Set(scene, "m_SceneCamera", new GameObject("Camera").AddComponent<Camera>());
         Ui.Set(scene, "m_GuildBossStagePoints", new[] { new GameObject("Dancer").transform, new GameObject("Boss").transform });
         return scene;
-    }
-
-    static void MapWindow()
-    {
-        GameObject root = Prefab("UI/UI_GuildBoss");
-        root.AddComponent<Canvas>();
-        var map = root.AddComponent<GuildBossControl>();
-        Ui.Set(map, "m_CanvasMap", Ui.Child<Canvas>(root, "Map"));
-        Ui.Set(map, "m_LeftTimes", Ui.Child<Text>(root, "LeftTimes"));
-        Ui.Set(map, "m_Positions", new[] { Ui.Child<RectTransform>(root, "P1"), Ui.Child<RectTransform>(root, "P2"), Ui.Child<RectTransform>(root, "P3") });
-        Ui.Set(map, "m_MenuBarAttachPoint", Ui.Child<RectTransform>(root, "MenuBarPoint"));
-        Ui.Set(map, "m_ChatAttachPoint", Ui.Child<RectTransform>(root, "ChatPoint"));
-
-        GameObject item = Ui.Asset("GBossMapStageItem");
-        var stageItem = item.AddComponent<GBossMapStageItem>();
-        Ui.Set(stageItem, "m_BossInfoType", EBossInfoType.MapView);
-        Ui.Set(stageItem, "m_BossHead", Ui.Child<Image>(item, "Head"));
-        Ui.Set(stageItem, "m_BossHeadSprites", new Sprite[1]);
-        Ui.Set(stageItem, "m_BossName", Ui.Child<Text>(item, "Name"));
-        Ui.Set(stageItem, "m_BossBlood", Ui.Child<Slider>(item, "Blood"));
-        Ui.Set(stageItem, "m_BossBloodText", Ui.Child<Text>(item, "BloodText"));
-        Ui.Set(stageItem, "m_BeatImg", Ui.Child<Image>(item, "Beat"));
-        Ui.Set(stageItem, "m_DifficultImg", Ui.Child<Image>(item, "Difficult"));
-        Ui.Set(stageItem, "m_DifficultSprites", new Sprite[3]);
-        Ui.Set(map, "m_GBossMapStageItemPreb", stageItem);
-
-        GameObject fight = Ui.Asset("GBossFightView");
-        var fightView = fight.AddComponent<GBossFightView>();
-        Ui.Set(fightView, "m_BossName", Ui.Child<Text>(fight, "Name"));
-        Ui.Set(fightView, "m_BossBlood", Ui.Child<Slider>(fight, "Blood"));
-        Ui.Set(fightView, "m_BossBloodText", Ui.Child<Text>(fight, "BloodText"));
-        Ui.Set(map, "m_GBossFightViewPreb", fightView);
     }
 
     /// <summary>
@@ -316,13 +278,6 @@ public class GuildBossTests : IDisposable
     }
 
     // ---- helpers ----
-
-    static GameObject Prefab(string path)
-    {
-        var go = new GameObject(path.Substring(path.LastIndexOf('/') + 1), typeof(RectTransform));
-        StandIn.RegisterResource(path, go);
-        return go;
-    }
 
     static string TextOf(object owner, string field)
     {

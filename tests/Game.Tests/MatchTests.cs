@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ProtoBuf;
 using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
+/// <summary>
+/// Job 10: the Osu tutorial match, from its window's start to its end, skip or quit.
+/// </summary>
 public class MatchTests : IDisposable
 {
     TestEnv m_Env = new TestEnv();
@@ -16,16 +18,6 @@ public class MatchTests : IDisposable
     public void Dispose()
     {
         m_Env.Dispose();
-    }
-
-    // Rows as StaticData.MusicInfo reads them (same name and field numbers).
-    [ProtoContract]
-    class MusicInfo
-    {
-        [ProtoMember(1)] public int Id;
-        [ProtoMember(2)] public string MusicName;
-        [ProtoMember(3)] public string SongerName;
-        [ProtoMember(4)] public string SongResName;
     }
 
     static GameObject Child(GameObject parent, string name)
@@ -98,7 +90,7 @@ public class MatchTests : IDisposable
     void StartTutorial(string stage)
     {
         m_Env.StartGame();
-        m_Env.WriteStaticData(new List<MusicInfo> { new MusicInfo { Id = 1, MusicName = "Song", SongerName = "Singer", SongResName = "song1" } });
+        m_Env.WriteStaticData(new List<StaticData.MusicInfo> { Ui.Row<StaticData.MusicInfo>("Id", 1, "MusicName", "Song", "SongerName", "Singer", "SongResName", "song1") });
         StandIn.RegisterResource("Music/song1", AudioClip.Create("song1", 8000, 1, 1000, false));
         StandIn.RegisterResource("Dance/song1", new TextAsset("Boy move1 1 0.5\nGirl move1 1 0.5\n"));
         StandIn.RegisterResource("DanceAni/move1", new AnimationClip { name = "move1", length = 2f });

@@ -19,20 +19,19 @@ using UnityEngine;
 public sealed class TestEnv : IDisposable
 {
     string m_Root;
+    string m_StreamingPath;
 
     public TestEnv()
     {
         m_Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-        StreamingPath = Path.Combine(m_Root, "streaming");
+        m_StreamingPath = Path.Combine(m_Root, "streaming");
         PersistentPath = Path.Combine(m_Root, "persistent");
-        Directory.CreateDirectory(StreamingPath);
+        Directory.CreateDirectory(m_StreamingPath);
         Directory.CreateDirectory(PersistentPath);
-        Application.streamingAssetsPath = StreamingPath;
+        Application.streamingAssetsPath = m_StreamingPath;
         Application.persistentDataPath = PersistentPath;
         ResetGame();
     }
-
-    public string StreamingPath { get; private set; }
 
     public string PersistentPath { get; private set; }
 
@@ -66,7 +65,7 @@ public sealed class TestEnv : IDisposable
     /// </summary>
     public GameMain StartGame(int port)
     {
-        File.WriteAllText(Path.Combine(StreamingPath, "Server.ini"), "[Server]\nIP=127.0.0.1\nPort=" + port + "\n");
+        File.WriteAllText(Path.Combine(m_StreamingPath, "Server.ini"), "[Server]\nIP=127.0.0.1\nPort=" + port + "\n");
         return new GameObject("GameMain").AddComponent<GameMain>();
     }
 
@@ -75,7 +74,7 @@ public sealed class TestEnv : IDisposable
     /// </summary>
     public void WriteStaticData<T>(List<T> rows)
     {
-        string dir = Path.Combine(StreamingPath, "StaticData");
+        string dir = Path.Combine(m_StreamingPath, "StaticData");
         Directory.CreateDirectory(dir);
 
         using (FileStream stream = File.Create(Path.Combine(dir, typeof(T).Name + ".bytes")))

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoBuf;
+using StaticData;
 using UnityEngine;
 using Xunit;
 
@@ -96,23 +96,10 @@ public class UICoreTests : IDisposable
         Assert.Equal(1, no);
     }
 
-    [ProtoContract]
-    class TipRow
-    {
-        [ProtoMember(1)] public string Key;
-        [ProtoMember(2)] public string Text;
-    }
-
     [Fact]
     public void SystemTipsFillsArgumentsAndFallsBackToTheKey()
     {
-        // Written as SystemTipsEntry rows (same field numbers).
-        string dir = System.IO.Path.Combine(m_Env.StreamingPath, "StaticData");
-        System.IO.Directory.CreateDirectory(dir);
-        using (var stream = System.IO.File.Create(System.IO.Path.Combine(dir, "SystemTipsEntry.bytes")))
-        {
-            Serializer.Serialize(stream, new List<TipRow> { new TipRow { Key = "GuildBoss_CheckBuyTimes", Text = "Pay {0} ({1} left, {0})?" } });
-        }
+        m_Env.WriteStaticData(new List<SystemTipsEntry> { Ui.Row<SystemTipsEntry>("Key", "GuildBoss_CheckBuyTimes", "Text", "Pay {0} ({1} left, {0})?") });
 
         Assert.Equal("Pay 50G (2 left, 50G)?", SystemTips.GetTipsContent("GuildBoss_CheckBuyTimes", new string[] { "50G", "2" }));
         Assert.Equal("All_Easy", SystemTips.GetTipsContent("All_Easy"));
