@@ -35,7 +35,8 @@ static class Program
             stopped = true;
         };
 
-        new GameObject("GameMain").AddComponent<GameMain>();
+        var gameMain = new GameObject("GameMain");
+        gameMain.AddComponent<GameMain>();
 
         var clock = System.Diagnostics.Stopwatch.StartNew();
 
@@ -45,6 +46,9 @@ static class Program
             Thread.Sleep(50);
         }
 
+        // As Unity does on quit: GameMain.OnDestroy disconnects.
+        UnityEngine.Object.Destroy(gameMain);
+        StandIn.RunFrame();
         Debug.Log("Host stopped");
     }
 }

@@ -37,7 +37,8 @@ public static class ClientNet
     }
 
     /// <summary>
-    /// Called once a frame on the main thread: dispatches every message received since the last frame.
+    /// Called once a frame on the main thread: dispatches every message received since the last frame; once the
+    /// line is closed, nothing more arrives and every wait ends.
     /// </summary>
     public static void Update()
     {
@@ -55,6 +56,11 @@ public static class ClientNet
             {
                 processer(proto);
             }
+        }
+
+        if (!s_Session.IsConnected)
+        {
+            NetWaitControl.StopAllWaiting();
         }
     }
 }

@@ -15,6 +15,7 @@ public class GameMain : MonoBehaviour
         return new LogicModule[]
         {
             GuildBattleLogic.Instance,
+            PlayerLogic.Instance,
             PlayerSettingsLogic.Instance,
             MatchLogic.matchlogic,
             ActivityLogic.Instance,

@@ -32,8 +32,9 @@ public class IniFileHandler
             }
             else if (section != null && line.IndexOf('=') > 0)
             {
-                int pos = line.IndexOf('=');
-                section[line.Substring(0, pos).Trim()] = line.Substring(pos + 1).Trim();
+                // The value is kept as written, edge spaces included.
+                int pos = raw.IndexOf('=');
+                section[raw.Substring(0, pos).Trim()] = raw.Substring(pos + 1);
             }
         }
         return true;

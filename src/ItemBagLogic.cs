@@ -9,29 +9,17 @@ public class ItemBagLogic
 {
     private static ItemBagLogic s_Instance;
 
-    private readonly Dictionary<int, long> m_ResCounts = new Dictionary<int, long>();
-
     public static ItemBagLogic Instance
     {
         get { return s_Instance ?? (s_Instance = new ItemBagLogic()); }
     }
 
     /// <summary>
-    /// How much of a resource (a currency, by its SpecialItemResStaticData id) the player has.
+    /// How much of a resource (a currency, by its SpecialItemResStaticData id) the main player has.
     /// </summary>
     public long GetResCount(int resType)
     {
-        long count;
-        m_ResCounts.TryGetValue(resType, out count);
-        return count;
-    }
-
-    /// <summary>
-    /// Sets a count: no message these scripts handle carries the counts.
-    /// </summary>
-    public void SetResCount(int resType, long count)
-    {
-        m_ResCounts[resType] = count;
+        return GamePlayer.MainPlayer.PlayerAttr.AttrData.GetCurrencyCount(resType);
     }
 
     /// <summary>

@@ -30,4 +30,12 @@ public static class NetWaitControl
     {
         s_WaitingIds.Remove(id);
     }
+
+    /// <summary>
+    /// ClientNet calls this once the line is closed: no reply can come.
+    /// </summary>
+    public static void StopAllWaiting()
+    {
+        s_WaitingIds.Clear();
+    }
 }

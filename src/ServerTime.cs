@@ -1,12 +1,11 @@
 using System;
 
 /// <summary>
-/// The server's clock: local time plus the offset taken when the server's time is set.
+/// The server's clock: no message sets it, so it is the local time.
 /// </summary>
 public class ServerTime
 {
     private static ServerTime s_Instance;
-    private TimeSpan m_Offset = TimeSpan.Zero;
 
     public static ServerTime Instance
     {
@@ -15,7 +14,6 @@ public class ServerTime
 
     public DateTime CurServerTime
     {
-        get { return DateTime.Now + m_Offset; }
-        set { m_Offset = value - DateTime.Now; }
+        get { return DateTime.Now; }
     }
 }

@@ -27,13 +27,15 @@ namespace Network
 
         public int SendMessage(uint sessionId, Protocol proto)
         {
-            if (m_Stream == null || sessionId != m_SessionId)
+            NetworkStream stream = m_Stream;
+
+            if (stream == null || sessionId != m_SessionId)
             {
                 return -1;
             }
 
             byte[] frame = proto.Encode();
-            m_Stream.Write(frame, 0, frame.Length);
+            stream.Write(frame, 0, frame.Length);
             return 0;
         }
 
@@ -83,6 +85,11 @@ namespace Network
             get { return m_SessionId; }
         }
 
+        public bool IsConnected
+        {
+            get { return m_Stream != null; }
+        }
+
         void Receive(object stream)
         {
             try
@@ -103,6 +110,15 @@ namespace Network
             }
             catch (System.ObjectDisposedException)
             {
+            }
+
+            // The line is gone: the session is closed, unless a new one has started since.
+            lock (m_Received)
+            {
+                if (m_Stream == stream)
+                {
+                    m_Stream = null;
+                }
             }
         }
     }

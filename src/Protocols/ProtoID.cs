@@ -27,6 +27,7 @@ namespace Protocols
         CMD_PLAYER_SETTING_REQ = 130,
         CMD_PLAYER_SETTING_RSP = 131,
         CMD_PLAYER_SETTING_NTF = 132,
+        CMD_PLAYER_ATTR_NTF = 133,
 
         // match, room, scene: 1000-1999
         CMD_MATCH_SYNC_ROUND_MARK_NTF = 1000,

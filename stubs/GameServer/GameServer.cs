@@ -39,6 +39,7 @@ public class GameServer
     {
         m_Listener = new TcpListener(IPAddress.Parse(ip), port);
 
+        PlayerService.Register(this);
         GuildWarService.Register(this);
         PlayerSettingService.Register(this);
         ActivityService.Register(this);

@@ -20,12 +20,19 @@ namespace UnityEngine.Events
         }
     }
 
-    /// <summary>Nothing clicks in the stand-in, so its listeners are only kept.</summary>
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call)
         {
             m_Calls.Add(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (Delegate d in m_Calls.ToArray())
+            {
+                ((UnityAction)d)();
+            }
         }
     }
 

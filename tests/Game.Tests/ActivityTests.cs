@@ -109,8 +109,7 @@ public class ActivityTests : IDisposable
         }
         m_Env.WriteStaticData(rows);
 
-        GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Female }, true);
-        m_Env.StartGame();
+        m_Env.StartGameAsPlayer(1, "Sex", ((int)ESex.Female).ToString());
         Assert.True(TestEnv.RunFramesUntil(() => ActivityLogic.Instance.GetActivityData().TotalOnlineData.TargetStatus != null));
 
         var go = new GameObject(typeof(TPanel).Name, typeof(RectTransform));

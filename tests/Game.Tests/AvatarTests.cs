@@ -142,11 +142,12 @@ public class AvatarTests : IDisposable
             StandIn.RegisterResource("Medal/m" + id, icons[id] = new Sprite());
         }
 
-        var attr = new PlayerAttrData { Name = "Ann", Level = 12, DanceGroupName = "Stars", Medal1 = 11, Medal3 = 99, Medal4 = 12, Medal6 = 13 };
-        attr.SetDanceGroupId(5);
+        GamePlayer player = m_Env.StartGameAsPlayer(1, "Name", "Ann", "Level", "12", "DanceGroupId", "5", "DanceGroupName", "Stars",
+            "Medal1", "11", "Medal3", "99", "Medal4", "12", "Medal6", "13");
+        PlayerAttrData attr = player.PlayerAttr.AttrData;
         LoginLogic.loginLogic.MMUseData.IsMMVIP = true;
         LoginLogic.loginLogic.MMUseData.MMVIPLevel = 3;
-        PlayerTitle title = BuildTitle(GamePlayer.CreatePlayer(attr, true));
+        PlayerTitle title = BuildTitle(player);
         GameObject guild = Ui.Get<Transform>(title, "m_GuildGroup").gameObject;
         GameObject couple = Ui.Get<Transform>(title, "m_CoupleGroup").gameObject;
 

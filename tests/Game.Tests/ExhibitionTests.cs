@@ -102,8 +102,7 @@ public class ExhibitionTests : IDisposable
     ExhibitionHallControl OpenHall()
     {
         WriteHallTables();
-        GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Male, ClothHair = 100 }, true);
-        m_Env.StartGame();
+        m_Env.StartGameAsPlayer(1, "Sex", ((int)ESex.Male).ToString(), "Cloth_Hair", "100");
 
         var root = new GameObject("UI_Exhibition", typeof(RectTransform));
         StandIn.RegisterResource("UI/" + EWndID.UI_Exhibition, root);
@@ -228,23 +227,21 @@ public class ExhibitionTests : IDisposable
     [Fact]
     public void DiscountTagShowsOnlyInsideItsWindow()
     {
-        ServerTime.Instance.CurServerTime = new DateTime(2020, 1, 1, 12, 0, 0);
-        Func<string, string, ExhibitionItem> make = (begin, end) =>
+        Func<double, double, ExhibitionItem> make = (begin, end) =>
         {
             ExhibitionItem item = ItemView(new GameObject("Item", typeof(RectTransform)));
             item.Init(Ui.Row<CostumeOrnament>("Id", 1, "ActivityId", (int)EActivityGoodsType.Discounts,
-                "CurActivBegTime", begin, "CurActivEndTime", end), 1, EExhibitionLevel.Epic);
+                "CurActivBegTime", DateTime.Now.AddSeconds(begin).ToString("yyyy-MM-dd HH:mm:ss.fff"),
+                "CurActivEndTime", DateTime.Now.AddSeconds(end).ToString("yyyy-MM-dd HH:mm:ss.fff")), 1, EExhibitionLevel.Epic);
             return item;
         };
-        ExhibitionItem later = make("2020-01-01 13:00:00", "2020-01-01 14:00:00");
-        ExhibitionItem now = make("2020-01-01 11:00:00", "2020-01-01 12:30:00");
+        ExhibitionItem later = make(3600, 7200);
+        ExhibitionItem now = make(-3600, 0.5);
         Assert.False(Ui.Get<Image>(later, "m_ActivityTagImg").gameObject.activeSelf);
         Assert.True(Ui.Get<Image>(now, "m_ActivityTagImg").gameObject.activeSelf);
 
         // Once the server clock passes the end, the next frame takes the tag down.
-        ServerTime.Instance.CurServerTime = new DateTime(2020, 1, 1, 13, 0, 0);
-        StandIn.RunFrame();
-        Assert.False(Ui.Get<Image>(now, "m_ActivityTagImg").gameObject.activeSelf);
+        Assert.True(TestEnv.RunFramesUntil(() => !Ui.Get<Image>(now, "m_ActivityTagImg").gameObject.activeSelf));
     }
 
     [Fact]
@@ -261,7 +258,7 @@ public class ExhibitionTests : IDisposable
             Ui.Row<MomoGoods>("Id", 9003, "ItemId", 303, "IsNoSell", true),
         });
         m_Env.WriteStaticData(new List<SystemTipsEntry> { Ui.Row<SystemTipsEntry>("Key", "CannotBuyOtherSexCloth", "Text", "Only {0} can wear it") });
-        GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Female }, true);
+        m_Env.StartGameAsPlayer(1, "Sex", ((int)ESex.Female).ToString());
         var cart = new GameObject("UI_ShoppingCart");
         StandIn.RegisterResource("UI/" + EWndID.UI_ShoppingCart, cart);
         cart.AddComponent<CartWindow>();

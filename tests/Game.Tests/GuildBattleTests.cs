@@ -67,7 +67,7 @@ public class GuildBattleTests : IDisposable
     [Fact]
     public void WarSceneLoadsWithItsWindowAndTheWayBackLoadsTheWorld()
     {
-        m_Env.StartGame();
+        GamePlayer player = m_Env.StartGameAsPlayer(1);
         var battleWindow = new GameObject("UI_GuildBattle").AddComponent<WarWindow>();
         var worldWindow = new GameObject("UI_World").AddComponent<WarWindow>();
         StandIn.RegisterResource("UI/UI_GuildBattle", battleWindow.gameObject);
@@ -75,7 +75,6 @@ public class GuildBattleTests : IDisposable
         StandIn.RegisterScene("GVG", () => new GameObject("GVG").AddComponent<MSceneBehaviour>());
         WorldScene world = null;
         StandIn.RegisterScene("NewWorldMap", () => world = new GameObject("NewWorldMap", typeof(MSceneBehaviour)).AddComponent<WorldScene>());
-        GamePlayer player = GamePlayer.CreatePlayer(new PlayerAttrData(), true);
         player.transform.SetParent(new GameObject("UIRoot").transform);
         var uiData = new object();
 

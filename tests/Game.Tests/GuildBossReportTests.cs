@@ -183,10 +183,7 @@ public class GuildBossReportTests : IDisposable
         state.ScountGetRewardRecord = new Dictionary<int, bool> { { 1, false }, { 2, false } };
 
         RegisterMapWindow();
-        var attr = new PlayerAttrData { Sex = ESex.Male };
-        attr.SetRoleId(MyRoleId);
-        GamePlayer.CreatePlayer(attr, true);
-        m_Env.StartGame();
+        m_Env.StartGameAsPlayer(MyRoleId);
         Assert.True(TestEnv.RunFramesUntil(() => GuildBossLogic.Instance.State == GuildBossPhase.Start));
 
         EventManager.BroadcastU2UEvent("U2U_GuildBoss_OpenGBUI");

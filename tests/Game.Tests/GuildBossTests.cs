@@ -131,14 +131,16 @@ public class GuildBossTests : IDisposable
         m_State.MaxBuyFightTimes = 2;
         GuildBossControl map = OpenMap();
 
-        // The bag is short: the client refuses before asking.
-        ItemBagLogic.Instance.SetResCount(1, 5);
+        // The player's CurrencyG is short: the client refuses before asking.
+        m_Env.Server.PushToAll(new PlayerAttrNtf { attrs = { { "CurrencyG", "5" } } });
+        Assert.True(TestEnv.RunFramesUntil(() => GamePlayer.MainPlayer.PlayerAttr.AttrData.CurrencyG == 5));
         map.OnClickAddBtn();
         CommonUI.Instance.TipsBox.OnClickYes();
         Assert.Equal("Gboss_Control_03", CommonUI.Instance.BubbleTips.LastText);
 
-        // The bag says enough but the server's money is short: its refusal is a tip and the count stays.
-        ItemBagLogic.Instance.SetResCount(1, 100);
+        // The player's CurrencyG is enough but the server's money is short: its refusal is a tip and the count stays.
+        m_Env.Server.PushToAll(new PlayerAttrNtf { attrs = { { "CurrencyG", "100" } } });
+        Assert.True(TestEnv.RunFramesUntil(() => GamePlayer.MainPlayer.PlayerAttr.AttrData.CurrencyG == 100));
         m_State.Money = 5;
         map.OnClickAddBtn();
         CommonUI.Instance.TipsBox.OnClickYes();
@@ -211,9 +213,7 @@ public class GuildBossTests : IDisposable
         StandIn.RegisterResource("UI/UI_AuditionMode", mode);
         StandIn.RegisterScene("Circus", () => Scene("Circus"));
         StandIn.RegisterScene("NewWorldMap", () => Scene("NewWorldMap").gameObject.AddComponent<WorldScene>());
-        m_Env.StartGame();
-        GamePlayer.CreatePlayer(new PlayerAttrData { RoleId = RoleId, DanceGroupId = 1 }, true);
-        ItemBagLogic.Instance.SetResCount(1, 100);
+        m_Env.StartGameAsPlayer(RoleId, "DanceGroupId", "1", "CurrencyG", "100");
         Assert.True(TestEnv.RunFramesUntil(() => GuildBossLogic.Instance.State == phase));
     }
 

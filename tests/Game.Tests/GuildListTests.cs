@@ -31,7 +31,10 @@ public class GuildListTests : IDisposable
         var applied = m_Env.StartServer().GetState<ActivityState>().AppliedGuilds;
         m_Env.StartGame();
         var item = BuildItem();
-        item.InitItem(new DanceGroupBaseInfo { id = 42, rank = 5, name = "G", level = 3, memberCount = 8, MaxMemberCount = 30 }, null, 0, false);
+        int clicked = -1;
+        item.InitItem(new DanceGroupBaseInfo { id = 42, rank = 5, name = "G", level = 3, memberCount = 8, MaxMemberCount = 30 }, (info, index) => clicked = index, 3, false);
+        item.GetComponent<Button>().onClick.Invoke();
+        Assert.Equal(3, clicked);
         Assert.Equal("8/30", Ui.Get<Text>(item, "m_CountTxt").text);
         Assert.Equal("Apply", Ui.Get<Text>(item, "m_ApplyBtnTxt").text);
 

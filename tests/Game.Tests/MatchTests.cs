@@ -89,7 +89,7 @@ public class MatchTests : IDisposable
     /// </summary>
     void StartTutorial(string stage)
     {
-        m_Env.StartGame();
+        m_Env.StartGameAsPlayer(7, "Sex", ((int)ESex.Male).ToString());
         m_Env.WriteStaticData(new List<StaticData.MusicInfo> { Ui.Row<StaticData.MusicInfo>("Id", 1, "MusicName", "Song", "SongerName", "Singer", "SongResName", "song1") });
         StandIn.RegisterResource("Music/song1", AudioClip.Create("song1", 8000, 1, 1000, false));
         StandIn.RegisterResource("Dance/song1", new TextAsset("Boy move1 1 0.5\nGirl move1 1 0.5\n"));
@@ -97,7 +97,6 @@ public class MatchTests : IDisposable
 
         GameObject scene = new GameObject("Scene");
         Ui.Set(scene.AddComponent<MSceneBehaviour>(), "m_SceneCameraCtrl", scene.AddComponent<SceneCameraControl>());
-        GamePlayer.CreatePlayer(new PlayerAttrData { RoleId = 7, Sex = ESex.Male }, true);
         GlobalDefine.s_CurPlayerLocation = EPlayerLocation.NOVICETEACH;
         PCommonLogic.PlatformID = EPID.Internal;
         WaitRoomLogic.waitRoomlogic.EnterStandaloneRoom(new DanceSceneMutableInfo { musicId = 1, mode = EDanceMode.Bubble }, stage);

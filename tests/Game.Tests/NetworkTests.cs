@@ -58,6 +58,18 @@ public class NetworkTests : IDisposable
     }
 
     [Fact]
+    public void AClosedLineEndsTheWaitsAndASendReturns()
+    {
+        m_Env.StartGame();
+        Assert.True(TestEnv.RunFramesUntil(() => GuildBattleLogic.Instance.State == DanceGroupWarPhase.Enroll));
+        NetWaitControl.StartWaiting(ProtoID.CMD_PLAYER_SETTING_RSP);
+
+        m_Env.Server.Stop();
+        Assert.True(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting));
+        ClientNet.SendMessage(new PlayerSettingReq { settingType = EPlayerSettingType.CloseScene, settingValue = 1 });
+    }
+
+    [Fact]
     public void WaitingOnSeveralIdsLastsUntilEachArrives()
     {
         m_Env.StartGame();

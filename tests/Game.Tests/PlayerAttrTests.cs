@@ -5,8 +5,32 @@ using System.Reflection;
 using Protocols;
 using Xunit;
 
-public class PlayerAttrTests
+public class PlayerAttrTests : IDisposable
 {
+    TestEnv m_Env = new TestEnv();
+
+    public void Dispose()
+    {
+        m_Env.Dispose();
+    }
+
+    [Fact]
+    public void TheServersNoticeMakesTheMainPlayerAndALaterOneMergesIntoHim()
+    {
+        GamePlayer player = m_Env.StartGameAsPlayer(8, "Name", "Lan", "Sex", ((int)ESex.Female).ToString(), "CurrencyG", "500");
+        Assert.NotNull(player);
+        Assert.Equal(8UL, player.PlayerAttr.AttrData.RoleId);
+        Assert.Equal("Lan", player.PlayerAttr.AttrData.Name);
+        Assert.False(player.PlayerAttr.AttrData.IsBoy());
+        Assert.Equal(500, ItemBagLogic.Instance.GetResCount(1));
+
+        m_Env.Server.PushToAll(new PlayerAttrNtf { attrs = { { "CurrencyG", "80" }, { "Level", "3" } } });
+        Assert.True(TestEnv.RunFramesUntil(() => player.PlayerAttr.AttrData.Level == 3));
+        Assert.Same(player, GamePlayer.MainPlayer);
+        Assert.Equal("Lan", player.PlayerAttr.AttrData.Name);
+        Assert.Equal(80, ItemBagLogic.Instance.GetResCount(1));
+    }
+
     [Fact]
     public void MergeSetsTypedAttributesAndCurrencies()
     {

@@ -42,7 +42,7 @@ public class PlayerSettingTests : IDisposable
         PlayerSetting.RemeberPwd = true;
         PlayerSetting.RemeberAccount = true;
         PlayerSetting.Account = "lan";
-        PlayerSetting.AccountPwd = "secret";
+        PlayerSetting.AccountPwd = " sun rise ";
         PlayerSetting.LastServerIdFirst = 3;
         PlayerSetting.LastServerIdSecond = 7;
 
@@ -50,7 +50,7 @@ public class PlayerSettingTests : IDisposable
         Assert.True(PlayerSetting.RemeberPwd);
         Assert.True(PlayerSetting.RemeberAccount);
         Assert.Equal("lan", PlayerSetting.Account);
-        Assert.Equal("secret", PlayerSetting.AccountPwd);
+        Assert.Equal(" sun rise ", PlayerSetting.AccountPwd);
         Assert.Equal(3, PlayerSetting.LastServerIdFirst);
         Assert.Equal(7, PlayerSetting.LastServerIdSecond);
         Assert.Contains("RemeberAcount=1", File.ReadAllLines(IniPath));
@@ -59,7 +59,7 @@ public class PlayerSettingTests : IDisposable
     [Fact]
     public void AnExistingIniIsReadAsItIsAndKeptWhenOneValueChanges()
     {
-        File.WriteAllText(IniPath, "[Login]\nAccount = mai\nRemeberPwd=x\n\n[Other]\nKey=kept\n");
+        File.WriteAllText(IniPath, "[Login]\n Account=mai\nRemeberPwd=x\n\n[Other]\nKey=kept\n");
 
         Assert.Equal("mai", PlayerSetting.Account);
         Assert.False(PlayerSetting.RemeberPwd);                 // not a number: the default

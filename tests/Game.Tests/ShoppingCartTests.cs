@@ -7,12 +7,11 @@ using Xunit;
 public class ShoppingCartTests : IDisposable
 {
     TestEnv m_Env = new TestEnv();
-    static readonly DateTime s_Now = new DateTime(2030, 6, 15, 12, 0, 0);
+    static readonly DateTime s_Now = DateTime.Now;
 
     public ShoppingCartTests()
     {
         ShoppingCartData.Instance.ClearData();
-        ServerTime.Instance.CurServerTime = s_Now;
         m_Env.WriteStaticData(new List<MomoGoods>
         {
             Good(1, 1, new[] { 99, 150 }, 85, s_Now.AddDays(-1), s_Now.AddDays(1)),     // on sale now
@@ -23,7 +22,7 @@ public class ShoppingCartTests : IDisposable
         });
         m_Env.WriteStaticData(Enumerable.Range(101, 5).Select(id => Ui.Row<ItemStaticData>("Id", id)).ToList());
         m_Env.WriteStaticData(new List<VIPStaticData> { Ui.Row<VIPStaticData>("Id", 3, "VipDiscount", 0.9f) });
-        GamePlayer.CreatePlayer(new PlayerAttrData(), true);
+        m_Env.StartGameAsPlayer(1);
     }
 
     public void Dispose()
@@ -119,9 +118,5 @@ public class ShoppingCartTests : IDisposable
 
         Vip(true, 7, 1000);                                      // no row for this VIP level
         Assert.Equal(new[] { 228, 240, 0, 228, 240 }, cart.CalcTotalPrice());
-
-        ServerTime.Instance.CurServerTime = s_Now.AddDays(2.5);  // now only good 4 is on sale: 40 at 50%
-        Vip(false, 3, 1000);
-        Assert.Equal(new[] { 250, 220, 0, 250, 220 }, cart.CalcTotalPrice());
     }
 }

@@ -70,6 +70,24 @@ public sealed class TestEnv : IDisposable
     }
 
     /// <summary>
+    /// Starts with the server stand-in keeping that player (server key/value pairs over its default player) and runs
+    /// frames until his notice has made the main player.
+    /// </summary>
+    public GamePlayer StartGameAsPlayer(ulong roleId, params string[] attrs)
+    {
+        PlayerState player = (Server ?? StartServer()).GetState<PlayerState>();
+        player.RoleId = roleId;
+        for (int i = 0; i < attrs.Length; i += 2)
+        {
+            player.Attrs[attrs[i]] = attrs[i + 1];
+        }
+
+        StartGame();
+        RunFramesUntil(() => GamePlayer.MainPlayer != null);
+        return GamePlayer.MainPlayer;
+    }
+
+    /// <summary>
     /// Writes a static data table as StaticDataVisitor reads it.
     /// </summary>
     public void WriteStaticData<T>(List<T> rows)
