@@ -578,6 +578,7 @@ public class PlayerBody : MonoBehaviour
                 {
                     Body_Cloth body = (Body_Cloth)m_szBodyFigure[(int)eBodyType];
                     RevertClothSurface(body);
+                    ChangeClothSurface(body);
                 }
             }
 

@@ -15,6 +15,7 @@ public class AvatarTests : IDisposable
     TestEnv m_Env = new TestEnv();
 
     Material m_ShirtMaterial = new Material((Shader)null);
+    Material m_SockMaterial = new Material((Shader)null);
 
     const string Head = "Bip01/Bip01 Spine/Bip01 Head";
 
@@ -27,6 +28,8 @@ public class AvatarTests : IDisposable
             ItemRow(103, EItemType.Cloth_Coat, "coat02"),
             ItemRow(104, EItemType.Accessory_Hat, "hat01"),
             ItemRow(105, EItemType.Surface_Shirt, "shirt01"),
+            ItemRow(106, EItemType.Cloth_Pant, "pant01"),
+            ItemRow(107, EItemType.Surface_Sock, "sock01"),
             ItemRow(201, EItemType.Cloth_Suit, "bear01"),
             ItemRow(710000, EItemType.Cloth_Head, "head_0710000"),
         });
@@ -39,6 +42,8 @@ public class AvatarTests : IDisposable
         Skinned("Avatar/coat02", "coat02_body", "Bip01/Bip01 Spine");
         Skinned("Avatar/bear01", "bear01_body", "Bip01/Bip01 Spine");
         Skinned("Avatar/shirt01", "shirt01", "Bip01/Bip01 Spine").sharedMaterial = m_ShirtMaterial;
+        Skinned("Avatar/pant01", "pant01_leg", "Bip01/Bip01 Spine");
+        Skinned("Avatar/sock01", "sock01", "Bip01/Bip01 Spine").sharedMaterial = m_SockMaterial;
         Skinned("Avatar/head_0710000", "head_plain", Head);
         Skinned("Avatar/head_0710000_black", "head_black", Head);
         Hung("Avatar/hat01", Head, "hat01");
@@ -54,7 +59,7 @@ public class AvatarTests : IDisposable
     [Fact]
     public void ItemsPutOnChangedAndShapeshiftedLandInTheirSlots()
     {
-        var attr = new PlayerAttrData { Sex = ESex.Female, ClothHair = 101, ClothCoat = 102, AccessoryHat = 104 };
+        var attr = new PlayerAttrData { Sex = ESex.Female, ClothHair = 101, ClothCoat = 102, ClothPant = 106, SurfaceSock = 107, AccessoryHat = 104 };
         GamePlayer player = GamePlayer.CreatePlayer(attr, false);
         Run(player, player.CreateBody(EGameLayer.Player_UIBody));
         Assert.True(player.BodyReady);
@@ -69,11 +74,12 @@ public class AvatarTests : IDisposable
         Assert.NotNull(body.Find(Head + "/spark"));
         Assert.NotNull(player.RolePivot.PlayerRot.Find("glow"));
 
-        // A surface shirt skins the coat's bare body until it comes off.
+        // A surface shirt skins the coat's bare body until it comes off; the sock keeps skinning the pants' leg.
         Run(player, player.RoleFitting.TryOnCloth(Item(105)));
         Assert.Same(m_ShirtMaterial, coat.sharedMaterial);
         Run(player, player.RoleFitting.TryOffCloth(Item(105)));
         Assert.Same(Resources.Load<Material>("Avatar/Skin/skin_0"), coat.sharedMaterial);
+        Assert.Same(m_SockMaterial, body.Find("pant01_leg").GetComponent<SkinnedMeshRenderer>().sharedMaterial);
 
         // Another coat replaces the model, and the old coat's effects go with it.
         Run(player, player.RoleFitting.TryOnCloth(Item(103)));
@@ -88,7 +94,7 @@ public class AvatarTests : IDisposable
         Run(player, player.RoleBody.EnterShapeshift(shape));
         Assert.Equal(new[] { "bear01_body" }, Worn(body));
         Run(player, player.RoleBody.ExitShapeshift());
-        Assert.Equal(new[] { "coat02_body", "hair01", "hat01" }, Worn(body));
+        Assert.Equal(new[] { "coat02_body", "hair01", "hat01", "pant01_leg", "sock01" }, Worn(body));
     }
 
     [Fact]
