@@ -22,11 +22,11 @@ public class TimeEventQueue
     }
 
     /// <summary>
-    /// The time of the first event, or -1 when the queue is empty.
+    /// The time of the first event, or -1 when the queue is empty. An event queued before 0 reads 0: it is due now.
     /// </summary>
     public float NextEventTime()
     {
-        return m_Events.Count > 0 ? m_Events[0].EventTime : -1;
+        return m_Events.Count > 0 ? System.Math.Max(0f, m_Events[0].EventTime) : -1;
     }
 
     /// <summary>

@@ -139,7 +139,8 @@ public class MatchTests : IDisposable
     [Fact]
     public void TutorialMatchPlaysGradesAndLeavesTheRoom()
     {
-        StartTutorial("BPM 120\nBeatD 4\nDance 0.5\nOperator 1 OneClick\nOperator 3 OneClick\nSection 3.5\nShowTimeBegin 4.6\nShowTimeEnd 5.5\n");
+        // The section is queued 1.5 rounds (3 s) early, at -1: due at once, and the events after it still fire.
+        StartTutorial("BPM 120\nBeatD 4\nDance 0.5\nOperator 1 OneClick\nOperator 3 OneClick\nSection 2\nShowTimeBegin 4.6\nShowTimeEnd 5.5\n");
         Assert.Equal("120", Text<MatchBasicInfo>("m_MatchBasic", "m_BPM"));
         Assert.Equal("Song", Text<MatchBasicInfo>("m_MatchBasic", "m_MusicName"));
         Assert.True(Ui.Get<RectTransform>(m_Window, "m_SikpBtn").gameObject.activeSelf);
