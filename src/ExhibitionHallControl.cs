@@ -70,6 +70,8 @@ public class ExhibitionHallControl : UIWindow
 
     private Coroutine m_ExhibitionCoroutin = null;
 
+    private Coroutine m_CreateRoleCoroutine = null;
+
     private bool m_BoutiqueState = false;
 
     private int m_BoutiqueIndex = -1;
@@ -335,15 +337,13 @@ public class ExhibitionHallControl : UIWindow
         InitAllUIControlState();
         SetBoutiqueIndex();
         //创建男女人物逻辑数据
-        GameMain.maingame.StartCoroutine(CreateRole());
+        m_CreateRoleCoroutine = GameMain.maingame.StartCoroutine(CreateRole());
         Refresh();
     }
 
     protected override void AlreadyHide()
     {
-        // StopCoroutine with a string only stops coroutines started with that same name, and
-        // CreateRole is started from its IEnumerator.
-        GameMain.maingame.StopCoroutine("CreateRole");
+        GameMain.maingame.StopCoroutine(m_CreateRoleCoroutine);
         GamePlayer.DestoryPlayer(m_BoyPlayer);
         GamePlayer.DestoryPlayer(m_GirlPlayer);
         m_ModelView.texture = null;

@@ -49,7 +49,7 @@ public class ExhibitionTests : IDisposable
 
     static ItemStaticData ItemRow(int id, EItemType type, int sex, string name)
     {
-        return Ui.Row<ItemStaticData>("Id", id, "Type", (int)type, "Sex", sex, "Name", name);
+        return Ui.Row<ItemStaticData>("Id", id, "Type", (int)type, "Sex", sex, "Name", name, "ModuleName", name);
     }
 
     static Boutique Suit(int id, ESex sex, string items)
@@ -208,6 +208,16 @@ public class ExhibitionTests : IDisposable
         UIManager.HideUI(EWndID.UI_Exhibition);
         StandIn.RunFrame();
         Assert.True(girl == null);
+
+        // Closed again before the models are built: no hair mesh is left behind and the model view stays off.
+        var hair = new GameObject("BoyHair");
+        Ui.Child<SkinnedMeshRenderer>(hair, "Mesh");
+        StandIn.RegisterResource("Avatar/BoyHair", hair);
+        UIManager.ShowUISync(EWndID.UI_Exhibition, null);
+        UIManager.HideUI(EWndID.UI_Exhibition);
+        StandIn.RunFrames(10);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<SkinnedMeshRenderer>());
+        Assert.False(Ui.Get<RawImage>(hall, "m_ModelView").gameObject.activeSelf);
     }
 
     [Fact]
