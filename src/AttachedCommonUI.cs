@@ -21,7 +21,7 @@ public class AttachedCommonUI : MonoBehaviour, IStaticAttachedCommonUI
         }
     }
 
-    public void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
+    public virtual void ShowUI(Transform parentTran = null, object uiData = null, bool top = false)
     {
         if (parentTran != null)
         {

@@ -43,7 +43,7 @@ public class CommonUI : MonoBehaviour
         HalfChatControl = CreateControl<AttachedCommonUI>("HalfChatControl");
         EmotionPopupControl = CreateControl<AttachedCommonUI>("EmotionPopupControl");
         CommonRecord = CreateControl<AttachedCommonUI>("CommonRecord");
-        ItemDetailView = CreateControl<AttachedCommonUI>("ItemDetailView");
+        ItemDetailView = CreateControl<ItemDetailView>("ItemDetailView");
         CommonGuide = CreateControl<AttachedCommonUI>("CommonGuide");
         PersonalBoard = CreateControl<AttachPointCommonUI>("PersonalBoard");
         OperatePanel = CreateControl<OperatePanelControl>("OperatePanel");

@@ -134,6 +134,7 @@ public class ActivityTests : IDisposable
         var rewardItem = reward.AddComponent<ActivityRewardItem>();
         Ui.Set(rewardItem, "m_TxtCount", Ui.Child<Text>(reward, "Count"));
         Ui.Set(rewardItem, "m_TxtLeftTime", Ui.Child<Text>(reward, "LeftTime"));
+        Ui.Set(rewardItem, "m_ItemIcon", Ui.Child<Image>(reward, "Icon"));
 
         var go = Ui.Asset("Elem");
         var elem = go.AddComponent<TElem>();

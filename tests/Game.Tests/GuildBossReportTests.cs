@@ -68,6 +68,8 @@ public class GuildBossReportTests : IDisposable
         Assert.True(TestEnv.RunFramesUntil(() => stageReward.gameObject.activeSelf));
         Assert.Equal("Get", TextOf(stageReward, "m_RewardBtnText"));
         Assert.Equal(new[] { "x2" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+        var drop = Ui.Get<RectTransform>(stageReward, "m_LevelDropRewardContainer").GetComponentInChildren<CommonItemBrief>();
+        Assert.Same(Resources.Load<Sprite>("ItemIcon/1001"), Ui.Get<Image>(drop, "m_ItemIcon").sprite);
         Assert.Equal(new[] { "x50", "x1" }, RewardCounts(stageReward, "m_GroupRewardContainer"));
         stageReward.OnClickRewardBtn();
         Assert.True(TestEnv.RunFramesUntil(() => TextOf(stageReward, "m_RewardBtnText") == "Got"));
@@ -343,6 +345,7 @@ public class GuildBossReportTests : IDisposable
     {
         var go = Ui.Asset("RewardItem");
         Parts<Text>(go.AddComponent<CommonItemBrief>(), go, "m_TxtCount", "m_TxtLeftTime");
+        Part<Image>(go.GetComponent<CommonItemBrief>(), "m_ItemIcon", go);
         return go;
     }
 
