@@ -7,7 +7,7 @@ public class AttachedCommonUI : MonoBehaviour, IStaticAttachedCommonUI
 {
     private Transform m_Home;
 
-    private void Awake()
+    protected virtual void Awake()
     {
         m_Home = transform.parent;
     }

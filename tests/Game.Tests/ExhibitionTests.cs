@@ -290,8 +290,6 @@ public class ExhibitionTests : IDisposable
         ClothItem skirt = make(301);
         // The detail button opens the popup on this item: its name and icon.
         var detail = CommonUI.Instance.ItemDetailView;
-        Ui.Set(detail, "m_ItemName", Ui.Child<Text>(detail.gameObject, "Name"));
-        Ui.Set(detail, "m_ItemIcon", Ui.Child<Image>(detail.gameObject, "Icon"));
         skirt.OnItemDetailBtnClick();
         Assert.True(detail.gameObject.activeSelf);
         Assert.Equal("Skirt", Ui.Get<Text>(detail, "m_ItemName").text);
