@@ -75,6 +75,9 @@ public class GBossFightView : MonoBehaviour
     /// </summary>
     public void OnClickChallengeBtn()
     {
+        // The stage match's boss panel shows this stage and its health left.
+        GBossStageLogic.Instance.StageId = m_StageId;
+        GBossStageLogic.Instance.GBossBloodValue = (int)m_Parent.GetLeftBloodPerByStageId(m_StageId);
         NetWaitControl.StartWaiting(ProtoID.CMD_SCENE_PLAYER_JOIN_SCENE_RSP);
         GuildBossChallengeReq req = new GuildBossChallengeReq();
         req.RoleId = GamePlayer.MainPlayer.PlayerAttr.AttrData.RoleId;

@@ -25,7 +25,6 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
     [SerializeField]
     private Text m_RewardBtnText;
 
-    private bool m_HasInited;
     private int m_StageId;
     private List<GameItemBase> m_StageRewards = new List<GameItemBase>();
     private List<GameItemBase> m_GroupScoutRewards = new List<GameItemBase>();
@@ -146,28 +145,23 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
         }
     }
     /// <summary>
-    /// Rewards and items are built only on the first call. Later calls with another stageId keep
-    /// the first stage's rewards and the scout level read at that time.
+    /// Rewards and items are built on each call, for the stage and the scout level read now.
     /// </summary>
     private void InitUI(int stageId)
     {
-        if (!m_HasInited)
+        StaticData.GuildBossStageConf stageConf = GuildBossLogic.Instance.GetBossStageConfByStageId(stageId);
+        if (stageConf != null)
         {
-            m_HasInited = true;
-            StaticData.GuildBossStageConf stageConf = GuildBossLogic.Instance.GetBossStageConfByStageId(stageId);
-            if (stageConf != null)
-            {
-                // Rewards are chosen by the main player's sex from the male and female reward
-                // columns of the stage config.
-                m_StageRewards = RewardItem.CreateAndFill(stageConf.MaleRewared, stageConf.FemaleRewared).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
-                CheckCreateStageRewardItem(m_LevelDropRewardContainer);
-            }
-            StaticData.GuildBossGroupScountConf scoutConf = GuildBossLogic.Instance.GetGroupScoutConfByLevel(GuildBossLogic.Instance.ScoutInfo.GuildScoutsLevel);
-            if (scoutConf != null)
-            {
-                m_GroupScoutRewards = RewardItem.CreateAndFill(scoutConf.MaleRewareItem,  scoutConf.FemaleRewareItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
-                CheckCreateGroupScoutRewardItem(m_GroupRewardContainer);
-            }
+            // Rewards are chosen by the main player's sex from the male and female reward
+            // columns of the stage config.
+            m_StageRewards = RewardItem.CreateAndFill(stageConf.MaleRewared, stageConf.FemaleRewared).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+            CheckCreateStageRewardItem(m_LevelDropRewardContainer);
+        }
+        StaticData.GuildBossGroupScountConf scoutConf = GuildBossLogic.Instance.GetGroupScoutConfByLevel(GuildBossLogic.Instance.ScoutInfo.GuildScoutsLevel);
+        if (scoutConf != null)
+        {
+            m_GroupScoutRewards = RewardItem.CreateAndFill(scoutConf.MaleRewareItem,  scoutConf.FemaleRewareItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
+            CheckCreateGroupScoutRewardItem(m_GroupRewardContainer);
         }
     }
     /// <summary>

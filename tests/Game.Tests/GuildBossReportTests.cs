@@ -76,6 +76,11 @@ public class GuildBossReportTests : IDisposable
         stageReward.OnClickRewardBtn();
         Assert.True(TestEnv.RunFramesUntil(() => CommonUI.Instance.TipsBox.Content != null));
         Assert.Equal("Already claimed", CommonUI.Instance.TipsBox.Content.Content);
+
+        // The same panel, opened on stage 2, shows stage 2's drop (stage i drops i + 1).
+        OpenStage(map, 2).OnClickRewardBtn();
+        Assert.True(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting));
+        Assert.Equal(new[] { "x3" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
     }
 
     [Fact]
@@ -155,7 +160,7 @@ public class GuildBossReportTests : IDisposable
         var stages = new List<GuildBossStageConf>();
         for (int i = 1; i <= 3; i++)
         {
-            stages.Add(Ui.Row<GuildBossStageConf>("Id", 10 + i, "BossId", 1, "StageId", i, "Blood", 1000, "MaleRewared", "0,1001,2,0", "FemaleRewared", "0,2001,2,0"));
+            stages.Add(Ui.Row<GuildBossStageConf>("Id", 10 + i, "BossId", 1, "StageId", i, "Blood", 1000, "MaleRewared", "0,1001," + (i + 1) + ",0", "FemaleRewared", "0,2001,2,0"));
         }
         m_Env.WriteStaticData(stages);
         m_Env.WriteStaticData(new List<GuildBossGroupScountConf> { Ui.Row<GuildBossGroupScountConf>("Id", 2, "MaleRewareItem", "1,1,50,0|0,1002,1,0") });
@@ -214,7 +219,7 @@ public class GuildBossReportTests : IDisposable
     {
         Array.Find(map.GetComponentsInChildren<GBossMapStageItem>(), item => Ui.Get<int>(item, "m_StageId") == stageId).OnClickBtn();
         GBossFightView fight = null;
-        Assert.True(TestEnv.RunFramesUntil(() => (fight = map.GetComponentInChildren<GBossFightView>()) != null));
+        Assert.True(TestEnv.RunFramesUntil(() => (fight = map.GetComponentInChildren<GBossFightView>()) != null && Ui.Get<int>(fight, "m_StageId") == stageId));
         return fight;
     }
 

@@ -106,6 +106,12 @@ public class GuildBossTests : IDisposable
         Assert.Equal(EDanceMode.Audition, stage.SceneBriefInfo.mode);
         Assert.Equal(1, m_State.AlreayUseFightTimes);
 
+        // The match window's boss panel, as it fills it on prepare: the stage's 40% left.
+        var panel = new GameObject("BossPanel").AddComponent<GuildBossPanel>();
+        Ui.Set(panel, "m_BossBlood", Ui.Child<Text>(panel.gameObject, "Blood"));
+        panel.InitBossPanel();
+        Assert.Equal("40", TextOf(panel, "m_BossBlood"));
+
         // Ready: the song starts; its end brings the challenge result.
         bool started = false;
         GuildBossChallengeResultNtf result = null;
