@@ -30,35 +30,38 @@ public class ActivityData
     }
 
     /// <summary>
-    /// The recharge tiers by id, which is tier order.
+    /// The tiers of the recharge activity its notice names, by id, which is tier order.
     /// </summary>
     public SortedDictionary<int, TotalRechargeConf> TotalRechargeStaticDataDic
     {
-        get { return m_TotalRechargeStaticDataDic ?? (m_TotalRechargeStaticDataDic = LoadTiers<TotalRechargeConf>(conf => conf.Id)); }
+        get { return m_TotalRechargeStaticDataDic ?? (m_TotalRechargeStaticDataDic = LoadTiers<TotalRechargeConf>(conf => conf.Id, conf => conf.ActivityId == TotalRechargeData.ActivityId)); }
     }
 
     /// <summary>
-    /// The consumption tiers by id, which is tier order.
+    /// The tiers of the consumption activity its notice names, by id, which is tier order.
     /// </summary>
     public SortedDictionary<int, TotalConsumptionConf> TotalConsumptionStaticDataDic
     {
-        get { return m_TotalConsumptionStaticDataDic ?? (m_TotalConsumptionStaticDataDic = LoadTiers<TotalConsumptionConf>(conf => conf.Id)); }
+        get { return m_TotalConsumptionStaticDataDic ?? (m_TotalConsumptionStaticDataDic = LoadTiers<TotalConsumptionConf>(conf => conf.Id, conf => conf.ActivityId == TotalConsumptionData.ActivityId)); }
     }
 
     /// <summary>
-    /// The online tiers by id, which is tier order.
+    /// The tiers of the online activity its notice names, by id, which is tier order.
     /// </summary>
     public SortedDictionary<int, TotalOnlineConf> TotalOnlineDataDic
     {
-        get { return m_TotalOnlineDataDic ?? (m_TotalOnlineDataDic = LoadTiers<TotalOnlineConf>(conf => conf.Id)); }
+        get { return m_TotalOnlineDataDic ?? (m_TotalOnlineDataDic = LoadTiers<TotalOnlineConf>(conf => conf.Id, conf => conf.ActivityId == TotalOnlineData.ActivityId)); }
     }
 
-    static SortedDictionary<int, T> LoadTiers<T>(Func<T, int> getId) where T : class
+    static SortedDictionary<int, T> LoadTiers<T>(Func<T, int> getId, Func<T, bool> isOwn) where T : class
     {
         var dic = new SortedDictionary<int, T>();
         foreach (T conf in StaticDataVisitor.Instance.GetDataEnumerator<T>())
         {
-            dic.Add(getId(conf), conf);
+            if (isOwn(conf))
+            {
+                dic.Add(getId(conf), conf);
+            }
         }
         return dic;
     }

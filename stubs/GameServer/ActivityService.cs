@@ -1,6 +1,7 @@
 // Stands in for the game's server: the activities (total recharge, consumption and online), the player's
 // achievements and guild applications. The state notices and the achievement list are pushed when a client
 // connects; claims and the online panel's open request are answered from the state.
+using System;
 using System.Collections.Generic;
 using Protocols;
 
@@ -16,18 +17,32 @@ public class ActivityTiers
     /// </summary>
     public int Total;
     /// <summary>
+    /// For the online activity, when the player connected: the seconds since count on top of Total.
+    /// </summary>
+    public DateTime? ConnectedAt;
+    /// <summary>
     /// Tier id to the total it needs (seconds for the online activity).
     /// </summary>
     public SortedDictionary<int, int> Targets = new SortedDictionary<int, int>();
     public HashSet<int> Claimed = new HashSet<int>();
 
+    public int CurrentTotal
+    {
+        get { return Total + (ConnectedAt.HasValue ? (int)(DateTime.UtcNow - ConnectedAt.Value).TotalSeconds : 0); }
+    }
+
+    /// <summary>
+    /// A target not held is not completed.
+    /// </summary>
     public ACTIVITY_TARGET_STATUS_TYPE GetStatus(int targetId)
     {
+        int target;
+
         if (!IsOpening)
             return ACTIVITY_TARGET_STATUS_TYPE.UNOPENED;
         if (Claimed.Contains(targetId))
             return ACTIVITY_TARGET_STATUS_TYPE.CLAIMED;
-        return Total >= Targets[targetId] ? ACTIVITY_TARGET_STATUS_TYPE.COMPLETED : ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED;
+        return Targets.TryGetValue(targetId, out target) && CurrentTotal >= target ? ACTIVITY_TARGET_STATUS_TYPE.COMPLETED : ACTIVITY_TARGET_STATUS_TYPE.NOTCOMPLETED;
     }
 
     public List<ACTIVITY_TARGET_STATUS_TYPE> GetStatuses()
@@ -60,6 +75,7 @@ static class ActivityService
         server.OnConnect(session =>
         {
             var state = server.GetState<ActivityState>();
+            state.Online.ConnectedAt = DateTime.UtcNow;
             session.Send(RechargeNtf(state.Recharge));
             session.Send(ConsumptionNtf(state.Consumption));
             session.Send(OnlineNtf(state.Online));
@@ -125,6 +141,6 @@ static class ActivityService
 
     static PlayerActivityTotalOnlineStateNtf OnlineNtf(ActivityTiers tiers)
     {
-        return new PlayerActivityTotalOnlineStateNtf { activityId = tiers.ActivityId, isOpening = tiers.IsOpening, curTotalOnlineSeconds = tiers.Total, targetStatus = tiers.GetStatuses() };
+        return new PlayerActivityTotalOnlineStateNtf { activityId = tiers.ActivityId, isOpening = tiers.IsOpening, curTotalOnlineSeconds = tiers.CurrentTotal, targetStatus = tiers.GetStatuses() };
     }
 }

@@ -63,11 +63,15 @@ public class ActivityTests : IDisposable
     [Fact]
     public void OnlinePanelCountsWhileATierIsPending()
     {
-        var panel = OpenPanel<TOnlineContent, TOnlineElem, TotalOnlineConf>(s => s.Online, 90, new int[0], "m_TxtCurOnlineSeconds", "m_TxtCurOnline");
+        var panel = OpenPanel<TOnlineContent, TOnlineElem, TotalOnlineConf>(s => s.Online, 59, new int[0], "m_TxtCurOnlineSeconds", "m_TxtCurOnline");
         var seconds = Ui.Get<Text>(panel, "m_TxtCurOnlineSeconds");
 
-        // 90 s from the server, then 0.05 s a frame.
-        Assert.True(TestEnv.RunFramesUntil(() => seconds.text == "1m 31s"));
+        // 59 s from the server, then 0.05 s a frame.
+        Assert.True(TestEnv.RunFramesUntil(() => seconds.text == "1m 0s"));
+        // The server counts the seconds connected too: reopened a second on, the panel shows the first tier reached.
+        System.Threading.Thread.Sleep(1000);
+        panel.InitUI();
+        Assert.True(TestEnv.RunFramesUntil(() => Texts(Rows<TOnlineElem>(panel), "m_TxtStatus")[0] == "Đã hoàn thành"));
         Assert.Equal(new[] { "Đã hoàn thành", "Chưa hoàn thành", "Chưa hoàn thành" }, Texts(Rows<TOnlineElem>(panel), "m_TxtStatus"));
     }
 
@@ -107,6 +111,8 @@ public class ActivityTests : IDisposable
             rows.Add(Ui.Row<TConf>("Id", i + 1, "ActivityId", activityId, amountField, amounts[i],
                 "MaleRewardItem", "0,1001,5,0", "FemaleRewardItem", "0,2001,3,0|0,2002,1,86400", "RewardResource", "1,1,200,0"));
         }
+        // A tier of another activity, which no panel shows.
+        rows.Add(Ui.Row<TConf>("Id", 4, "ActivityId", activityId + 1, amountField, 1));
         m_Env.WriteStaticData(rows);
 
         GamePlayer.CreatePlayer(new PlayerAttrData { Sex = ESex.Female }, true);
