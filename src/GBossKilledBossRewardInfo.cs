@@ -150,19 +150,21 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
     private void InitUI(int stageId)
     {
         StaticData.GuildBossStageConf stageConf = GuildBossLogic.Instance.GetBossStageConfByStageId(stageId);
+        m_StageRewards = new List<GameItemBase>();
         if (stageConf != null)
         {
             // Rewards are chosen by the main player's sex from the male and female reward
             // columns of the stage config.
             m_StageRewards = RewardItem.CreateAndFill(stageConf.MaleRewared, stageConf.FemaleRewared).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
-            CheckCreateStageRewardItem(m_LevelDropRewardContainer);
         }
+        CheckCreateStageRewardItem(m_LevelDropRewardContainer);
         StaticData.GuildBossGroupScountConf scoutConf = GuildBossLogic.Instance.GetGroupScoutConfByLevel(GuildBossLogic.Instance.ScoutInfo.GuildScoutsLevel);
+        m_GroupScoutRewards = new List<GameItemBase>();
         if (scoutConf != null)
         {
             m_GroupScoutRewards = RewardItem.CreateAndFill(scoutConf.MaleRewareItem,  scoutConf.FemaleRewareItem).GetRewardItems(GamePlayer.MainPlayer.PlayerAttr.AttrData.Sex);
-            CheckCreateGroupScoutRewardItem(m_GroupRewardContainer);
         }
+        CheckCreateGroupScoutRewardItem(m_GroupRewardContainer);
     }
     /// <summary>
     /// Reuses pooled items: extras beyond the reward count are deactivated, missing ones are
@@ -173,9 +175,9 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
     {
         if (m_StageRewardItems.Count > m_StageRewards.Count)
         {
-            for (int i = m_StageRewards.Count; i < m_StageRewardItems.Count; ++i)
+            for (int i = 0; i < m_StageRewardItems.Count; ++i)
             {
-                m_StageRewardItems[i].SetActive(false);
+                m_StageRewardItems[i].SetActive(i < m_StageRewards.Count);
             }
         }
         else
@@ -216,9 +218,9 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
     {
         if (m_GroupScoutRewardItems.Count > m_GroupScoutRewards.Count)
         {
-            for (int i = m_GroupScoutRewards.Count; i < m_GroupScoutRewardItems.Count; ++i)
+            for (int i = 0; i < m_GroupScoutRewardItems.Count; ++i)
             {
-                m_GroupScoutRewardItems[i].SetActive(false);
+                m_GroupScoutRewardItems[i].SetActive(i < m_GroupScoutRewards.Count);
             }
         }
         else

@@ -18,7 +18,7 @@ public static class GuildBossRewardService
             if (state.Ranks.TryGetValue(req.StageIndex, out rank))
             {
                 rsp.rank = new List<Damager>(rank);
-                int mine = rank.FindIndex(damager => damager.RoleId == state.RoleId);
+                int mine = rank.FindIndex(damager => damager.RoleId == server.GetState<PlayerState>().RoleId);
 
                 if (mine >= 0)
                 {

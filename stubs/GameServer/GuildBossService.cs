@@ -36,18 +36,16 @@ public class GuildBossState
     public int MaxBuyFightTimes = 5;
 
     /// <summary>
-    /// The player's money of the currency fight times are bought with, and the price of each.
+    /// The price of each fight time, in the player's CurrencyG.
     /// </summary>
-    public int Money = 100;
     public int FightTimesPrice = 10;
 
     public List<BossReport> Reports = new List<BossReport>();
     public Dictionary<int, bool> ScountGetRewardRecord = new Dictionary<int, bool>();
 
     /// <summary>
-    /// The player, and each stage's damage ranking in rank order.
+    /// Each stage's damage ranking in rank order.
     /// </summary>
-    public ulong RoleId;
     public Dictionary<int, List<Damager>> Ranks = new Dictionary<int, List<Damager>>();
 
     public int GuildScoutsLevel = 1;
@@ -124,19 +122,23 @@ static class GuildBossService
         server.Handle<GuildBossPlayerBuyFightTimesReq>(ProtoID.CMD_GUILDBOSS_PLAYER_BUY_FIGHT_TIMES_REQ, (session, req) =>
         {
             var state = server.GetState<GuildBossState>();
+            var player = server.GetState<PlayerState>();
             var rsp = new GuildBossPlayerBuyFightTimesRsp();
+            string money;
+            long currencyG = player.Attrs.TryGetValue("CurrencyG", out money) ? long.Parse(money) : 0;
 
             if (state.AlreayBuyFightTimes >= state.MaxBuyFightTimes)
             {
                 rsp.errCode = Error.ErrorID.GuildBoss_BuyFightTimesMax;
             }
-            else if (state.Money < state.FightTimesPrice)
+            else if (currencyG < state.FightTimesPrice)
             {
                 rsp.errCode = Error.ErrorID.GuildBoss_MoneyNotEnough;
             }
             else
             {
-                state.Money -= state.FightTimesPrice;
+                player.Attrs["CurrencyG"] = (currencyG - state.FightTimesPrice).ToString();
+                PlayerService.SendAttrs(session, player);
                 state.AlreayBuyFightTimes++;
             }
             rsp.AlreayBuyFightTimes = state.AlreayBuyFightTimes;

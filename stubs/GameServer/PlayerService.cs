@@ -1,4 +1,4 @@
-// Stands in for the game's server: the player's attributes, pushed at connect.
+// Stands in for the game's server: the player's attributes, pushed at connect and again when they change.
 using System.Collections.Generic;
 using Protocols;
 
@@ -23,8 +23,12 @@ static class PlayerService
     {
         server.OnConnect(session =>
         {
-            PlayerState player = server.GetState<PlayerState>();
-            session.Send(new PlayerAttrNtf { roleId = player.RoleId, attrs = new Dictionary<string, string>(player.Attrs) });
+            SendAttrs(session, server.GetState<PlayerState>());
         });
+    }
+
+    public static void SendAttrs(ServerSession session, PlayerState player)
+    {
+        session.Send(new PlayerAttrNtf { roleId = player.RoleId, attrs = new Dictionary<string, string>(player.Attrs) });
     }
 }

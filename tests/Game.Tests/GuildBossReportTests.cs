@@ -61,13 +61,13 @@ public class GuildBossReportTests : IDisposable
         Assert.False(Ui.Get<Button>(elems[0], "m_GetRewardButton").interactable);
         Assert.True(m_Env.Server.GetState<GuildBossState>().ScountGetRewardRecord[1]);
 
-        // Stage 1's boss is killed: its drop and the guild's scout level 2 rewards show, and the reward is claimed once.
+        // Stage 1's boss is killed: its five drops and the guild's scout level 2 rewards show, and the reward is claimed once.
         GBossFightView fight = OpenStage(map, 1);
         fight.OnClickRewardBtn();
         var stageReward = Ui.Get<GBossKilledBossRewardInfo>(fight, "m_KilledBossRewardInfo");
         Assert.True(TestEnv.RunFramesUntil(() => stageReward.gameObject.activeSelf));
         Assert.Equal("Get", TextOf(stageReward, "m_RewardBtnText"));
-        Assert.Equal(new[] { "x2" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+        Assert.Equal(new[] { "x2", "x2", "x2", "x2", "x2" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
         var drop = Ui.Get<RectTransform>(stageReward, "m_LevelDropRewardContainer").GetComponentInChildren<CommonItemBrief>();
         Assert.Same(Resources.Load<Sprite>("ItemIcon/1001"), Ui.Get<Image>(drop, "m_ItemIcon").sprite);
         Assert.Equal(new[] { "x50", "x1" }, RewardCounts(stageReward, "m_GroupRewardContainer"));
@@ -79,10 +79,17 @@ public class GuildBossReportTests : IDisposable
         Assert.True(TestEnv.RunFramesUntil(() => CommonUI.Instance.TipsBox.Content != null));
         Assert.Equal("Already claimed", CommonUI.Instance.TipsBox.Content.Content);
 
-        // The same panel, opened on stage 2, shows stage 2's drop (stage i drops i + 1).
+        // The same panel, opened on stage 2, shows stage 2's three drops (stage i drops i + 1 each).
         OpenStage(map, 2).OnClickRewardBtn();
         Assert.True(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting));
-        Assert.Equal(new[] { "x3" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+        Assert.Equal(new[] { "x3", "x3", "x3" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+
+        // Stage 3's four drops all show; the guild's scout level 3 has no row, so no scout reward shows.
+        m_Env.Server.GetState<GuildBossState>().GuildScoutsLevel = 3;
+        OpenStage(map, 3).OnClickRewardBtn();
+        Assert.True(TestEnv.RunFramesUntil(() => !NetWaitControl.IsWaiting));
+        Assert.Equal(new[] { "x4", "x4", "x4", "x4" }, RewardCounts(stageReward, "m_LevelDropRewardContainer"));
+        Assert.Empty(RewardCounts(stageReward, "m_GroupRewardContainer"));
     }
 
     [Fact]
@@ -144,8 +151,8 @@ public class GuildBossReportTests : IDisposable
     }
 
     /// <summary>
-    /// Boss 1 in its Start phase: stage 1 killed, 2 fought (40% left), 3 untouched; reports and rankings of stages
-    /// 1 and 2; 150 scout exp and two scout rewards (100, 200). The map window opens as the menu button opens it.
+    /// Boss 1 in its Start phase: stage 1 killed, 2 fought (40% left), 3 untouched, with 5, 3 and 4 drops; reports and
+    /// rankings of stages 1 and 2; 150 scout exp and two scout rewards (100, 200). The map window opens as the menu button opens it.
     /// </summary>
     GuildBossControl OpenMap(List<Damager> stage2Rank = null)
     {
@@ -162,7 +169,8 @@ public class GuildBossReportTests : IDisposable
         var stages = new List<GuildBossStageConf>();
         for (int i = 1; i <= 3; i++)
         {
-            stages.Add(Ui.Row<GuildBossStageConf>("Id", 10 + i, "BossId", 1, "StageId", i, "Blood", 1000, "MaleRewared", "0,1001," + (i + 1) + ",0", "FemaleRewared", "0,2001,2,0"));
+            string drops = string.Join("|", Array.ConvertAll(new int[new[] { 5, 3, 4 }[i - 1]], d => "0,1001," + (i + 1) + ",0"));
+            stages.Add(Ui.Row<GuildBossStageConf>("Id", 10 + i, "BossId", 1, "StageId", i, "Blood", 1000, "MaleRewared", drops, "FemaleRewared", "0,2001,2,0"));
         }
         m_Env.WriteStaticData(stages);
         m_Env.WriteStaticData(new List<GuildBossGroupScountConf> { Ui.Row<GuildBossGroupScountConf>("Id", 2, "MaleRewareItem", "1,1,50,0|0,1002,1,0") });
@@ -174,7 +182,6 @@ public class GuildBossReportTests : IDisposable
 
         GuildBossState state = m_Env.StartServer().GetState<GuildBossState>();
         state.LeftBloodPers = new Dictionary<int, float> { { 1, 0f }, { 2, 40f }, { 3, 100f } };
-        state.RoleId = MyRoleId;
         state.Reports.Add(new BossReport { StageIndex = 1, type = ReportType.Damage, RoleName = "Me", DamageVaule = 1000 });
         state.Reports.Add(new BossReport { StageIndex = 1, type = ReportType.KillBoss, RoleName = "Me" });
         state.Reports.Add(new BossReport { StageIndex = 2, type = ReportType.Damage, RoleName = "Ann", DamageVaule = 600 });

@@ -54,7 +54,7 @@ public class GuildBossTests : IDisposable
         map.OnClickAddBtn();
         CommonUI.Instance.TipsBox.OnClickYes();
         Assert.True(TestEnv.RunFramesUntil(() => TextOf(map, "m_LeftTimes") == "Left:4"));
-        Assert.Equal(90, m_State.Money);
+        Assert.Equal(90, ItemBagLogic.Instance.GetResCount(1));
 
         items[1].OnClickBtn();
         GBossFightView fight = null;
@@ -144,16 +144,16 @@ public class GuildBossTests : IDisposable
         CommonUI.Instance.TipsBox.OnClickYes();
         Assert.Equal("Gboss_Control_03", CommonUI.Instance.BubbleTips.LastText);
 
-        // The player's CurrencyG is enough but the server's money is short: its refusal is a tip and the count stays.
+        // The client's CurrencyG is enough but the server's is short: its refusal is a tip and the count stays.
         m_Env.Server.PushToAll(new PlayerAttrNtf { attrs = { { "CurrencyG", "100" } } });
         Assert.True(TestEnv.RunFramesUntil(() => GamePlayer.MainPlayer.PlayerAttr.AttrData.CurrencyG == 100));
-        m_State.Money = 5;
+        m_Env.Server.GetState<PlayerState>().Attrs["CurrencyG"] = "5";
         map.OnClickAddBtn();
         CommonUI.Instance.TipsBox.OnClickYes();
         Assert.True(TestEnv.RunFramesUntil(() => CommonUI.Instance.TipsBox.Content.Content == "GuildBoss_MoneyNotEnough"));
         Assert.Equal(0, GuildBossLogic.Instance.AlreayBuyFightTimes);
 
-        m_State.Money = 100;
+        m_Env.Server.GetState<PlayerState>().Attrs["CurrencyG"] = "100";
         for (int i = 1; i <= 2; i++)
         {
             map.OnClickAddBtn();
@@ -164,7 +164,7 @@ public class GuildBossTests : IDisposable
         // At the cap no box opens.
         map.OnClickAddBtn();
         Assert.Equal("Gboss_Control_02", CommonUI.Instance.BubbleTips.LastText);
-        Assert.Equal(80, m_State.Money);
+        Assert.Equal(80, ItemBagLogic.Instance.GetResCount(1));
         Assert.Equal("Left:5", TextOf(map, "m_LeftTimes"));
     }
 
