@@ -28,7 +28,7 @@ public class GuildBattleTests : IDisposable
     public void NoticesAndRepliesUpdateStateReachTheUiOrShowTheErrorTip()
     {
         m_Env.WriteStaticData(new List<SystemTipsEntry> { Ui.Row<SystemTipsEntry>("Key", "War_EnrollClosed", "Text", "Enrollment closed") });
-        m_Env.StartGame();
+        m_Env.StartGameAsPlayer(1);
         var mainNtfs = new List<DanceGroupWarMainUIStateNtf>();
         var enrollRsps = new List<DanceGroupWarOpenEnrollUIRsp>();
         var settingRsps = new List<DanceGroupWarSettingRsp>();
