@@ -12,13 +12,14 @@ public static class GuildBossRewardService
         server.Handle<GuildBossOpenReportUiReq>(ProtoID.CMD_GUILDBOSS_OPEN_REPORT_UI_REQ, (session, req) =>
         {
             var state = server.GetState<GuildBossState>();
+            var player = server.GetState<PlayerState>();
             var rsp = new GuildBossOpenReportUiRsp { StageIndex = req.StageIndex, MyRank = -1 };
             List<Damager> rank;
 
             if (state.Ranks.TryGetValue(req.StageIndex, out rank))
             {
                 rsp.rank = new List<Damager>(rank);
-                int mine = rank.FindIndex(damager => damager.RoleId == server.GetState<PlayerState>().RoleId);
+                int mine = rank.FindIndex(damager => damager.RoleId == player.RoleId);
 
                 if (mine >= 0)
                 {
