@@ -127,8 +127,8 @@ public class TConsumptionElem : MonoBehaviour
     {
         if (m_TemplateRewardItems.Count > m_UpgradeRewards.Count)//装不下
         {
-            for (var i = m_UpgradeRewards.Count; i < m_TemplateRewardItems.Count; ++i)
-                m_TemplateRewardItems[i].gameObject.SetActive(false);
+            for (var i = 0; i < m_TemplateRewardItems.Count; ++i)
+                m_TemplateRewardItems[i].gameObject.SetActive(i < m_UpgradeRewards.Count);
         }
         else
         {
@@ -244,8 +244,9 @@ public class TOnlineContent : ActivityDetailBase
     {
         EventManager.RemoveL2UEventListener("L2U_PlayerActivityTotalOnlineStateNtf", HandleActivityTotalOnlineStateNtf);
         // Writes the locally counted seconds back, so the next open starts from them instead of
-        // from the last server value.
-        ActivityLogic.Instance.GetActivityData().TotalOnlineData.CurTotalOnlineSeconds = (int)m_CurOnlineSeconds;
+        // from the last server value; only while counting, when the counter holds them.
+        if (m_UpdateOnlineTime)
+            ActivityLogic.Instance.GetActivityData().TotalOnlineData.CurTotalOnlineSeconds = (int)m_CurOnlineSeconds;
     }
 
     /// <summary>
@@ -459,8 +460,8 @@ public class TOnlineElem : MonoBehaviour
     {
         if (m_TemplateRewardItems.Count > m_UpgradeRewards.Count)//装不下
         {
-            for (var i = m_UpgradeRewards.Count; i < m_TemplateRewardItems.Count; ++i)
-                m_TemplateRewardItems[i].gameObject.SetActive(false);
+            for (var i = 0; i < m_TemplateRewardItems.Count; ++i)
+                m_TemplateRewardItems[i].gameObject.SetActive(i < m_UpgradeRewards.Count);
         }
         else
         {

@@ -125,8 +125,8 @@ public class ActivityTRechargeElem : MonoBehaviour
     {
         if (m_TemplateRewardItems.Count > m_UpgradeRewards.Count)//装不下
         {
-            for (var i = m_UpgradeRewards.Count; i < m_TemplateRewardItems.Count; ++i)
-                m_TemplateRewardItems[i].gameObject.SetActive(false);
+            for (var i = 0; i < m_TemplateRewardItems.Count; ++i)
+                m_TemplateRewardItems[i].gameObject.SetActive(i < m_UpgradeRewards.Count);
         }
         else
         {

@@ -134,7 +134,14 @@ public class ExhibitionHallControl : UIWindow
 
     public void OnClickBoutiquBtn()
     {
-        BoutiqueState = !BoutiqueState;
+        if (m_HasFinished)
+        {
+            BoutiqueState = !BoutiqueState;
+        }
+        else
+        {
+            CommonUI.Instance.BubbleTips.Push(SystemTips.GetTipsContent("Error_ActionTooFast"));
+        }
     }
 
     public void OnClickCloseBtn()
@@ -350,9 +357,21 @@ public class ExhibitionHallControl : UIWindow
         m_BoutiqueView.HideView();
         m_ExhibitionView.HideView();
 
-        // Stops the repeating stand animation so it cannot run on the players that were just
-        // destroyed.
+        // Stops the repeating stand animation and the running animations so they cannot run on
+        // the players that were just destroyed.
         CancelInvoke();
+        if (m_TryOnAnimationCoroutin != null)
+        {
+            GameMain.maingame.StopCoroutine(m_TryOnAnimationCoroutin);
+        }
+        if (m_ExhibitionCoroutin != null)
+        {
+            GameMain.maingame.StopCoroutine(m_ExhibitionCoroutin);
+        }
+        if (m_StandCoroutine != null)
+        {
+            GameMain.maingame.StopCoroutine(m_StandCoroutine);
+        }
         //释放动画
         AnimationLoader.ReleaseMoMoMallAni();
         AnimationLoader.ReleaseExhibitionAni();

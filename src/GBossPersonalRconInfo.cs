@@ -89,7 +89,7 @@ public class GBossPersonalRconInfo : MonoBehaviour
 
     /// <summary>
     /// Only ids present in the server record are refreshed; others keep their previous state. An id
-    /// with no element throws KeyNotFoundException.
+    /// with no element is skipped.
     /// </summary>
     private void RefreshUI(Dictionary<int, bool> ScountRewardStateList, int myExp)
     {
@@ -97,7 +97,10 @@ public class GBossPersonalRconInfo : MonoBehaviour
         {
             foreach (var item in ScountRewardStateList)
             {
-                m_Elems[item.Key].RefreshRewardStatus(item.Value, myExp);
+                if (m_Elems.ContainsKey(item.Key))
+                {
+                    m_Elems[item.Key].RefreshRewardStatus(item.Value, myExp);
+                }
             }
         }
     }

@@ -88,9 +88,9 @@ public class GBossPersonalRconRewardElem : MonoBehaviour
     {
         if (m_TemplateRewardItems.Count > m_PreRewards.Count)
         {
-            for (int i = m_PreRewards.Count; i < m_TemplateRewardItems.Count; ++i)
+            for (int i = 0; i < m_TemplateRewardItems.Count; ++i)
             {
-                m_TemplateRewardItems[i].gameObject.SetActive(false);
+                m_TemplateRewardItems[i].gameObject.SetActive(i < m_PreRewards.Count);
             }
         }
         else

@@ -260,8 +260,7 @@ public class GBossStageLogic : LogicModule
 
         IEnumerator itor = null;
 
-        // A backgroundId outside these four leaves itor null and the MoveNext below throws, so the
-        // loading screen is never hidden.
+        // A backgroundId outside these four loads no scene; the stage goes on in the current one.
         switch ((EDanceScene)SceneBriefInfo.backgroundId)
         {
             case EDanceScene.Circus:
@@ -278,7 +277,7 @@ public class GBossStageLogic : LogicModule
                 break;
         }
 
-        while (itor.MoveNext())
+        while (itor != null && itor.MoveNext())
         {
             yield return null;
         }

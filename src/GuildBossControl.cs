@@ -266,12 +266,9 @@ public class GuildBossControl : UIWindow
 
     protected override void OnDoDisable()
     {
-        // Cancels only if the phase is still Start; if the phase changed while the window was
-        // enabled, the repeating call is not cancelled here.
-        if (GuildBossLogic.Instance.State == GuildBossPhase.Start)
-        {
-            CancelInvoke("ReqLeftBloods");
-        }
+        // Cancelled whatever the phase is now, as it may have left Start while the window was
+        // enabled.
+        CancelInvoke("ReqLeftBloods");
         EventManager.RemoveL2UEventListener<GuildBossPlayerOpenBossStageUiRsp>("L2U_GuildBoss_PlayerOpenBossStageUiRsp", OnHandleGuildBossPlayerOpenBossStageUiRsp);
         EventManager.RemoveL2UEventListener("L2U_GuildBoss_PlayerBuyFightTimesRsp", OnHandleGuildBossPlayerBuyFightTimesRsp);
         EventManager.RemoveL2UEventListener<GuildBossPlayerBossBloodRsp>("L2U_GuildBoss_PlayerOpenMapBloodRsp", OnHandleGuildBossPlayerBossBloodRsp);

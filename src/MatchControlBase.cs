@@ -509,9 +509,12 @@ public abstract class MatchControlBase : UIWindow
 
     public void OnClickSkip()
     {
-        // Skip follows the same path as the natural end, so the server still receives ToEnd.
-        m_bHasEnd = true;
-        EndMatch();
+        // Skip follows the same path as the natural end, so the server still receives ToEnd, once.
+        if (!m_bHasEnd)
+        {
+            m_bHasEnd = true;
+            EndMatch();
+        }
     }
 
     private void QuitMatchConfirm()

@@ -44,9 +44,12 @@ public class NoviceTeachOsuMark : MatchMarkBase
             for (int i = 0; i < m_OsuRoundBeats.Count; i++)
             {
                 BubbleModeRoundInfo osuRoundInfo = m_OsuRoundBeats[i];
-                // Each beat overwrites the result, so the rank comes from the last beat of the
-                // round.
-                eRankType =  GetWorstRank(osuRoundInfo);
+                // The round takes the worst rank of its beats.
+                ERoundRank eBeatRank = GetWorstRank(osuRoundInfo);
+                if (eBeatRank < eRankType)
+                {
+                    eRankType = eBeatRank;
+                }
             }
             m_OsuRoundBeats.Clear();
         }

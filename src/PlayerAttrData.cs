@@ -736,10 +736,9 @@ public class PlayerAttrData
                     SkinColour = (ESkinColor) tempN;
                     break;
                 // An unknown key is still stored in m_AttrDic above and only logged here; it never
-                // stops the merge. The log calls GetType on the value, so a null value for an
-                // unknown key throws here.
+                // stops the merge, a null value included.
                 default:
-                    Debug.LogError("Attribute need to add : " + keys[i]+" type : "+attrDic[keys[i]].GetType());
+                    Debug.LogError("Attribute need to add : " + keys[i]+" type : "+attrDic[keys[i]]?.GetType());
                     break;
             }
         }

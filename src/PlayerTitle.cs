@@ -330,6 +330,7 @@ public class PlayerTitle : MonoBehaviour {
 			
 			Bounds guildNameSpriteBounds = InverseTransformBounds(m_GuildNameTxt.transform, m_GuildNameTxt.renderer.bounds);
 			Vector3 guildNameSize =guildNameSpriteBounds.size;
+			guildNameSize = new Vector3(guildNameSize.x * m_GuildNameTxt.transform.localScale.x, guildNameSize.y * m_GuildNameTxt.transform.localScale.y, 0);
 			m_GuildNameTxt.transform.localPosition = m_GuildIconSprite.transform.localPosition - new Vector3(danceGroupSize.x/2 + guildNameSize.x/2, 0, 0);
 			
 			//设置公会工作名称
@@ -347,6 +348,7 @@ public class PlayerTitle : MonoBehaviour {
 			guildJobMaterial.SetColor("_Color", Color.white);
 			Bounds guildJobSpriteBounds = InverseTransformBounds(m_GuildJobTxt.transform, m_GuildJobTxt.renderer.bounds);
 			Vector3 guildJobXSize =guildJobSpriteBounds.size;
+			guildJobXSize = new Vector3(guildJobXSize.x * m_GuildJobTxt.transform.localScale.x, guildJobXSize.y * m_GuildJobTxt.transform.localScale.y, 0);
 			m_GuildJobTxt.transform.localPosition = m_GuildNameTxt.transform.localPosition - new Vector3(guildJobXSize.x/2 + guildNameSize.x/2 + 0.2f, 0, 0);
 			
 			//设置右侧位置
@@ -590,7 +592,7 @@ public class PlayerTitle : MonoBehaviour {
 				StaticData.MedalEntry a2C = AchievementLogic.Instance.GetMedalEntryById(a2);		
 				if(a1C == null || a2C ==null){
 					if(a1C == null){
-						return 1;
+						return a2C == null ? 0 : 1;
 					}else if(a2C == null){
 						return -1;
 					}else{

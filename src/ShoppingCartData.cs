@@ -37,18 +37,17 @@ public class ShoppingCartData
 
 	/// <summary>
 	/// Adding to the cart first takes the good out of the saved list, so one good never sits in
-	/// both. Goods marked IsNoSell are ignored, and re-adding an existing good only reselects it
-	/// and refreshes JoinTime, without making a duplicate.
+	/// both. Goods marked IsNoSell or missing from the mall are ignored and stay saved, and
+	/// re-adding an existing good only reselects it and refreshes JoinTime, without making a duplicate.
 	/// </summary>
 	public void AddCartGood(int goodID)
 	{
-		RemoveRecordByGoodId(goodID);
-
 		MomoGoods good = MomoMallData.Instance.GetMomoGoodByGoodId(goodID);
 		if (good != null)
 		{
 			if (!good.IsNoSell)
 			{
+				RemoveRecordByGoodId(goodID);
 				CartGood cartGood = GetCartGoodByGoodId(goodID);
 				if (cartGood == null)
 				{

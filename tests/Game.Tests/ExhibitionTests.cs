@@ -183,6 +183,13 @@ public class ExhibitionTests : IDisposable
             Assert.True(Wears(hall, "m_BoyPlayer", 111 + index));
         }
 
+        // While a rebuild runs, the boutique button is refused.
+        hall.OnClickNextSuitBtn();
+        hall.OnClickBoutiquBtn();
+        Assert.Equal("Error_ActionTooFast", CommonUI.Instance.BubbleTips.LastText);
+        Assert.True(TestEnv.RunFramesUntil(() => Ui.Get<bool>(hall, "m_HasFinished")));
+        Assert.True(Ui.Get<bool>(hall, "m_BoutiqueState"));
+
         Click(hall, hall.OnClickGirlButton);
         GamePlayer girl = Ui.Get<GamePlayer>(hall, "m_GirlPlayer");
         Assert.True(girl.BodyReady);

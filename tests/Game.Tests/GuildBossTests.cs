@@ -129,6 +129,13 @@ public class GuildBossTests : IDisposable
         Assert.Equal(EPlayerLocation.GUILDBOSSLOBBY, GlobalDefine.s_CurPlayerLocation);
         Assert.Equal("NewWorldMap", MSceneBehaviour.Current.name);
         Assert.Equal("Left:2", TextOf(map, "m_LeftTimes"));
+
+        // A background with no scene of its own: the stage loads all the same, in the current scene.
+        m_State.Scene = (EDanceScene)99;
+        GuildBossReportTests.OpenStage(map, 2).OnClickChallengeBtn();
+        Assert.True(TestEnv.RunFramesUntil(() => GlobalDefine.s_CurPlayerLocation == EPlayerLocation.GUILDBOSSSTAGE
+            && UnityEngine.Object.FindObjectOfType<ModeWindow>() != null && !SceneLoadingControl.IsShowing));
+        Assert.Equal("NewWorldMap", MSceneBehaviour.Current.name);
     }
 
     [Fact]

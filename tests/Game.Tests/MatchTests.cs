@@ -139,7 +139,7 @@ public class MatchTests : IDisposable
     public void TutorialMatchPlaysGradesAndLeavesTheRoom()
     {
         // The section is queued 1.5 rounds (3 s) early, at -1: due at once, and the events after it still fire.
-        StartTutorial("BPM 120\nBeatD 4\nDance 0.5\nOperator 1 OneClick\nOperator 3 OneClick\nSection 2\nShowTimeBegin 4.6\nShowTimeEnd 5.5\n");
+        StartTutorial("BPM 120\nBeatD 4\nDance 0.5\nOperator 1 OneClick\nOperator 3 OneClick\nOperator 4.6 OneClick\nSection 2\nShowTimeBegin 4.6\nShowTimeEnd 5.5\n");
         Assert.Equal("120", Text<MatchBasicInfo>("m_MatchBasic", "m_BPM"));
         Assert.Equal("Song", Text<MatchBasicInfo>("m_MatchBasic", "m_MusicName"));
         Assert.True(Ui.Get<RectTransform>(m_Window, "m_SikpBtn").gameObject.activeSelf);
@@ -179,7 +179,9 @@ public class MatchTests : IDisposable
         Assert.True(showTime.gameObject.activeSelf);
         Assert.Equal(ESceneCameraState.ShowTime, MSceneBehaviour.Current.SceneCameraCtrl.State);
 
-        // The round holding the miss is graded: the dancer misses.
+        // The third note is hit, yet its round is graded by its worst beat, the miss: the dancer misses.
+        RunTo(5.6f);
+        OpenNotes()[0].OnPointerDown(null);
         RunTo(6.3f);
         Assert.Equal("DanceMiss", DanceAni());
         Assert.Equal(ESceneCameraState.Random, MSceneBehaviour.Current.SceneCameraCtrl.State);

@@ -72,7 +72,7 @@ public class PlayerAttrTests : IDisposable
         Assert.Equal(DateTime.MaxValue, attr.VipDueDate);
 
         // The property's own name is not a server key: it is kept raw but sets nothing.
-        attr.Merge(new Dictionary<string, object> { { "VipLevel", 9 }, { "GuildWarScore", 55 }, { "Level", 20 }, { "VipDueDate", "2031-05-01" } });
+        attr.Merge(new Dictionary<string, object> { { "VipLevel", 9 }, { "GuildWarScore", 55 }, { "Unset", null }, { "Level", 20 }, { "VipDueDate", "2031-05-01" } });
         Assert.Equal(4, attr.VipLevel);
         Assert.Equal(9, attr.GetAttrOfInt("VipLevel"));
         Assert.Equal(55, attr.GetAttrOfInt("GuildWarScore"));
