@@ -144,10 +144,6 @@ public class MatchTests : IDisposable
         Assert.Equal("Song", Text<MatchBasicInfo>("m_MatchBasic", "m_MusicName"));
         Assert.True(Ui.Get<RectTransform>(m_Window, "m_SikpBtn").gameObject.activeSelf);
 
-        // A round mark from the server reaches the mark panel.
-        m_Env.Server.PushToAll(new SyncRoundMarkNtf { id = 7, mark = 300 });
-        Assert.True(TestEnv.RunFramesUntil(() => Text<MarkPanelBasic>("m_MarkBasic", "m_Mark") == "300"));
-
         RunTo(0.9f);
         Assert.Equal("1/1", Text<MatchBasicInfo>("m_MatchBasic", "m_Section"));
         Assert.Empty(OpenNotes());
@@ -229,6 +225,9 @@ public class MatchTests : IDisposable
     {
         StartTutorial("BPM 120\nBeatD 4\nOperator 3 OneClick\n");
         RunTo(0.5f);
+        // A round mark from the server reaches the mark panel.
+        m_Env.Server.PushToAll(new SyncRoundMarkNtf { id = 7, mark = 300 });
+        Assert.True(TestEnv.RunFramesUntil(() => Text<MarkPanelBasic>("m_MarkBasic", "m_Mark") == "300"));
         m_Window.OnClickSkip();
         Assert.Null(MatchControlBase.matchacontrol);
         Assert.Equal(EPlayerLocation.DANCELOBBY, GlobalDefine.s_CurPlayerLocation);
