@@ -134,7 +134,7 @@ public class AchievementInfoView : MonoBehaviour
                 }
                 else
                 {
-                    GameObject obj = Instantiate(m_SimpleAchievementPreb) as GameObject;
+                    GameObject obj = Instantiate(m_SimpleAchievementPreb);
                     obj.transform.SetParent(m_SimpleItemParent);
                     GlobalFunc.InitialRectTransform(obj.GetComponent<RectTransform>());
                     simpleItem = obj.GetComponent<SimpleAchievementItem>();

@@ -36,7 +36,7 @@ public class AchievementItemPool
         }
         else
         {
-            GameObject obj = Object.Instantiate(m_Prefabs[type]) as GameObject;
+            GameObject obj = Object.Instantiate(m_Prefabs[type]);
             obj.transform.SetParent(m_Parent);
             GlobalFunc.InitialRectTransform(obj.GetComponent<RectTransform>());
             item = obj.GetComponent<AchievementTipItemBase>();

@@ -142,7 +142,7 @@ public class TConsumptionElem : MonoBehaviour
                 }
                 // New instances keep the prefab's active state. The fill loop below only fills
                 // active views, so a prefab saved inactive would leave new views unfilled.
-                var view = Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                var view = Instantiate(m_PreCommonRewardItem.gameObject);
                 m_TemplateRewardItems.Add(view.GetComponent<ActivityRewardItem>());
             }
         }
@@ -273,7 +273,7 @@ public class TOnlineContent : ActivityDetailBase
             var dic = ActivityLogic.Instance.GetActivityData().TotalOnlineDataDic;
             foreach (var elem in dic)
             {
-                var view = Instantiate(m_ElemPrefab.gameObject) as GameObject;
+                var view = Instantiate(m_ElemPrefab.gameObject);
                 var script = view.GetComponent<TOnlineElem>();
                 m_Elems.Add(script);
                 script.InitUI(elem.Value);
@@ -473,7 +473,7 @@ public class TOnlineElem : MonoBehaviour
                     m_TemplateRewardItems[i].gameObject.SetActive(true);
                     continue;
                 }
-                var view = Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                var view = Instantiate(m_PreCommonRewardItem.gameObject);
                 m_TemplateRewardItems.Add(view.GetComponent<ActivityRewardItem>());
             }
         }

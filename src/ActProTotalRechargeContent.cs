@@ -138,7 +138,7 @@ public class ActivityTRechargeElem : MonoBehaviour
                     m_TemplateRewardItems[i].gameObject.SetActive(true);
                     continue;
                 }
-                var view = Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                var view = Instantiate(m_PreCommonRewardItem.gameObject);
                 m_TemplateRewardItems.Add(view.GetComponent<ActivityRewardItem>());
             }
         }
@@ -240,7 +240,7 @@ public class TRechargeContent : ActivityDetailBase
             var dic = ActivityLogic.Instance.GetActivityData().TotalRechargeStaticDataDic;
             foreach (var elem in dic)
             {
-                var view = Instantiate(m_ElemPrefab.gameObject) as GameObject;
+                var view = Instantiate(m_ElemPrefab.gameObject);
                 var script = view.GetComponent<ActivityTRechargeElem>();
                 m_Elems.Add(script);
                 script.InitUI(elem.Value);

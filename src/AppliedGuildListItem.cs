@@ -55,7 +55,7 @@ public class AppliedGuildListItem : MonoBehaviour
     {
         get
         {
-            return (uint)(m_GuildInfo != null ? m_GuildInfo.id : 0);
+            return m_GuildInfo != null ? m_GuildInfo.id : 0;
         }
     }
 
@@ -219,7 +219,7 @@ public class AppliedGuildListItem : MonoBehaviour
     int GetCount(int data)
     {
         int count = 1;
-        while ((data = (int)(data / 10)) != 0)
+        while ((data = data / 10) != 0)
         {
             count++;
         }

@@ -17,7 +17,7 @@ public static class BoneLoader
     /// </summary>
     public static GameObject CloneBone()
     {
-        return (GameObject)Object.Instantiate(Resources.Load<GameObject>(s_BonePath));
+        return Object.Instantiate(Resources.Load<GameObject>(s_BonePath));
     }
 
     /// <summary>

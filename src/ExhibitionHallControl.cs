@@ -688,8 +688,7 @@ public class ExhibitionHallControl : UIWindow
         // existing body is only re-dressed through InitClothBody.
         if (isCreate)
         {
-            IEnumerator itor = null;
-            itor = GetCurPlayer().CreateBody(EGameLayer.Player_UIBody);
+            IEnumerator itor = GetCurPlayer().CreateBody(EGameLayer.Player_UIBody);
             while (itor.MoveNext())
             {
                 yield return null;
@@ -697,8 +696,7 @@ public class ExhibitionHallControl : UIWindow
         }
         else
         {
-            IEnumerator itor = null;
-            itor = GetCurPlayer().RoleFitting.InitClothBody();
+            IEnumerator itor = GetCurPlayer().RoleFitting.InitClothBody();
             while (itor.MoveNext())
             {
                 yield return null;

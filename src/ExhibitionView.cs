@@ -28,7 +28,7 @@ public class ExhibitionView : MonoBehaviour
         {
             if (i == m_Items.Count)
             {
-                GameObject go = (GameObject)Instantiate(m_ItemPrefab, m_ItemRoot);
+                GameObject go = Instantiate(m_ItemPrefab, m_ItemRoot);
                 ExhibitionItem newItem = go.GetComponent<ExhibitionItem>();
                 newItem.SetParentAndControl(m_Control, this);
                 m_Items.Add(newItem);

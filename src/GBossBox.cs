@@ -23,7 +23,7 @@ public class GBossBox : MonoBehaviour
         {
             if (m_SystemIntro == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_SystemInfoPreb) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_SystemInfoPreb);
                 go.transform.SetParent(this.transform);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;

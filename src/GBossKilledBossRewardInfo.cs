@@ -191,7 +191,7 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
                 }
                 else
                 {
-                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject);
                     m_StageRewardItems.Add(itemGo);
                 }
             }
@@ -234,7 +234,7 @@ public class GBossKilledBossRewardInfo : MonoBehaviour
                 }
                 else
                 {
-                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject);
                     m_GroupScoutRewardItems.Add(itemGo);
                 }
             }

@@ -72,7 +72,7 @@ public class GBossPersonalRconInfo : MonoBehaviour
             {
                 foreach (var item in cache)
                 {
-                    GameObject elemGo = Object.Instantiate(m_BossPersonalRconRewardElem.gameObject) as GameObject;
+                    GameObject elemGo = Object.Instantiate(m_BossPersonalRconRewardElem.gameObject);
                     GBossPersonalRconRewardElem elem = elemGo.GetComponent<GBossPersonalRconRewardElem>();
                     // Dictionary.Add throws on a duplicate key; each config key is added once
                     // because creation runs only once.

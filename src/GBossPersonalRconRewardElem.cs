@@ -104,7 +104,7 @@ public class GBossPersonalRconRewardElem : MonoBehaviour
                 }
                 else
                 {
-                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject) as GameObject;
+                    GameObject itemGo = Object.Instantiate(m_PreCommonRewardItem.gameObject);
                     m_TemplateRewardItems.Add(itemGo);
                 }
             }

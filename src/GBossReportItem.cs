@@ -396,7 +396,7 @@ public class GBossReportView : MonoBehaviour
                 }
                 else
                 {
-                    var reportItemGo = Instantiate(m_ReportItemPrefab.gameObject) as GameObject;
+                    var reportItemGo = Instantiate(m_ReportItemPrefab.gameObject);
                     m_ReportItems.Add(reportItemGo);
                     unActiveItems.Add(reportItemGo);
                 }
@@ -437,7 +437,7 @@ public class GBossReportView : MonoBehaviour
                 }
                 else
                 {
-                    var reportItemGo = Instantiate(m_ReportItemPrefab.gameObject) as GameObject;
+                    var reportItemGo = Instantiate(m_ReportItemPrefab.gameObject);
                     m_ReportItems.Add(reportItemGo);
                 }
             }
@@ -471,7 +471,7 @@ public class GBossReportView : MonoBehaviour
                 }
                 else
                 {
-                    m_ReportRankItems.Add(Instantiate(m_ReportRankItemPrefab.gameObject) as GameObject);
+                    m_ReportRankItems.Add(Instantiate(m_ReportRankItemPrefab.gameObject));
                 }
             }
         }

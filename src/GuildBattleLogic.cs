@@ -120,8 +120,7 @@ public class GuildBattleLogic : LogicModule
         SceneLoadingControl.ShowLoading(true);
 
         UIManager.DestroyAllUI();
-        IEnumerator itor = null;
-        itor = SceneLoader.LoadStageScene("NewWorldMap");
+        IEnumerator itor = SceneLoader.LoadStageScene("NewWorldMap");
 
         while (itor.MoveNext())
         {

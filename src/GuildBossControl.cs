@@ -60,7 +60,7 @@ public class GuildBossControl : UIWindow
         {
             if (m_GuildBossMapExchangeView == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_GuildBossMapExchangeViewPreb.gameObject) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_GuildBossMapExchangeViewPreb.gameObject);
                 go.transform.SetParent(this.transform);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;    
@@ -84,7 +84,7 @@ public class GuildBossControl : UIWindow
         {
             if (m_GBossReportView == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_GBossReportViewPrefab.gameObject) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_GBossReportViewPrefab.gameObject);
                 go.transform.SetParent(this.transform);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
@@ -107,7 +107,7 @@ public class GuildBossControl : UIWindow
             
             if (m_SystemIntro == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_SystemInfoPreb) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_SystemInfoPreb);
                 go.transform.SetParent(this.transform);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
@@ -164,7 +164,7 @@ public class GuildBossControl : UIWindow
         {
             if (m_GBossFightView == null)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_GBossFightViewPreb.gameObject) as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_GBossFightViewPreb.gameObject);
                 go.transform.SetParent(this.transform);
 
                 RectTransform rt = go.GetComponent<RectTransform>();
@@ -354,8 +354,7 @@ public class GuildBossControl : UIWindow
         {
             if (i < m_Positions.Length)
             {
-                GameObject go = UnityEngine.Object.Instantiate(m_GBossMapStageItemPreb.gameObject)
-                    as GameObject;
+                GameObject go = UnityEngine.Object.Instantiate(m_GBossMapStageItemPreb.gameObject);
                 go.transform.SetParent(m_Positions[i]);
                 RectTransform rt = go.GetComponent<RectTransform>();
                 if (rt != null)

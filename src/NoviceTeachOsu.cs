@@ -68,7 +68,7 @@ public class NoviceTeachOsu : NoviceTeachMatchBase
             {
                 // The prefab array is indexed by the same rank value, so its order must match the
                 // pool array (five entries).
-                GameObject rankElemObj = Object.Instantiate(m_OsuRankPreb[(int)eBeatRank]) as GameObject;
+                GameObject rankElemObj = Object.Instantiate(m_OsuRankPreb[(int)eBeatRank]);
                 rankElemObj.name = eBeatRank.ToString();
                 rankElement = rankElemObj.GetComponent<OsuRankElem>();
                 rankElement.RegisterOsuControl(this);
@@ -241,7 +241,7 @@ public class NoviceTeachOsu : NoviceTeachMatchBase
             }
             else
             {
-                GameObject elemObj = Object.Instantiate(m_OsuElemPreb[(int)osuOperator.OsuOpType]) as GameObject;
+                GameObject elemObj = Object.Instantiate(m_OsuElemPreb[(int)osuOperator.OsuOpType]);
                 matchElement = elemObj.GetComponent<OsuMatchElement>();
                 matchElement.RegisterOsuControl(this);
             }

@@ -260,7 +260,7 @@ public class ShoppingCartData
 
 		// VipDiscount is a multiplier: 1 means no reduction, and 0.9 takes off 10%. It applies
 		// only while IsVip is set and a data row exists for VipLevel.
-		decimal discount = new decimal(1);
+		decimal discount = 1m;
 		if (GamePlayer.MainPlayer.PlayerAttr.AttrData.IsVip)
 		{
 			VIPStaticData vipData = StaticDataVisitor.Instance.GetDataById<VIPStaticData>(GamePlayer.MainPlayer.PlayerAttr.AttrData.VipLevel);
@@ -289,12 +289,12 @@ public class ShoppingCartData
 				{
 					// The sale price rounds up per item: price 99 at 85% gives 84.15, which
 					// becomes 85. price * finalDiscount is multiplied as int before the decimal
-					// cast.
-					totalMomoMoneyPrice += (int)Math.Ceiling((decimal)(price * finalDiscount) / new decimal(100));
+					// division.
+					totalMomoMoneyPrice += (int)Math.Ceiling(price * finalDiscount / 100m);
 				}
 				else if (cartGood.MomoGood.PayType == 2)
 				{
-					totalCouponPrice += (int)Math.Ceiling((decimal)(price * finalDiscount) / new decimal(100));
+					totalCouponPrice += (int)Math.Ceiling(price * finalDiscount / 100m);
 				}
 				else
 				{
@@ -311,8 +311,8 @@ public class ShoppingCartData
 		int totalMomoMoneyFinal = 0;
 
 		//计算剩余折扣金额
-		int reduceMoney = (int)Math.Floor((decimal)totalMomoMoneyOrigin * (new decimal(1) - discount));
-		int reduceCoupon = (int)Math.Floor((decimal)totalCouponOrigin * (new decimal(1) - discount));
+		int reduceMoney = (int)Math.Floor(totalMomoMoneyOrigin * (1m - discount));
+		int reduceCoupon = (int)Math.Floor(totalCouponOrigin * (1m - discount));
 
 		//折扣金额
 		int discountCoupon = 0;

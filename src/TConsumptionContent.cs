@@ -48,7 +48,7 @@ public class TConsumptionContent : ActivityDetailBase
             var dic = ActivityLogic.Instance.GetActivityData().TotalConsumptionStaticDataDic;
             foreach (var elem in dic)
             {
-                var view = Instantiate(m_ElemPrefab.gameObject) as GameObject;
+                var view = Instantiate(m_ElemPrefab.gameObject);
                 var script = view.GetComponent<TConsumptionElem>();
                 m_Elems.Add(script);
                 script.InitUI(elem.Value);

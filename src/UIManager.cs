@@ -74,7 +74,7 @@ public static class UIManager
         UIWindow window;
         if (!s_Windows.TryGetValue(wndId, out window) || window == null)
         {
-            GameObject go = Object.Instantiate(Resources.Load<GameObject>("UI/" + wndId)) as GameObject;
+            GameObject go = Object.Instantiate(Resources.Load<GameObject>("UI/" + wndId));
             // Awake runs now even if the prefab was saved inactive.
             go.SetActive(true);
             window = go.GetComponent<UIWindow>();
