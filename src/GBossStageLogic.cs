@@ -73,10 +73,10 @@ public class GBossStageLogic : LogicModule
         get
         {          
             var enumer = StaticData.StaticDataVisitor.Instance.GetDataEnumerator<BossModeDifficultyConf>();
-            var sdiee = enumer.GetEnumerator();
-            while (sdiee.MoveNext())
+            var itor = enumer.GetEnumerator();
+            while (itor.MoveNext())
             {
-                var temp = sdiee.Current as BossModeDifficultyConf;
+                var temp = itor.Current;
                 if (temp != null && temp.ModeId == (int)SceneBriefInfo.mode
                     && temp.DifficultyId == (int)SceneBriefInfo.difficulty)
                 {
@@ -124,12 +124,11 @@ public class GBossStageLogic : LogicModule
     }
 
     /// <summary>
-    /// Assumes briefInfo is a DanceSceneBriefInfoNtf; any other type yields null and the next line
-    /// throws.
+    /// Assumes briefInfo is set; without it the next line throws.
     /// </summary>
     private void InitStageData(Protocols.PlayerJoinSceneRsp rsp)
     {
-        var sceneInfo = rsp.sceneInfo.briefInfo as DanceSceneBriefInfoNtf;
+        var sceneInfo = rsp.sceneInfo.briefInfo;
 
         var briefInfo = sceneInfo.info;
 

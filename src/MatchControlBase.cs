@@ -77,7 +77,7 @@ public abstract class MatchControlBase : UIWindow
     {
         if (null != m_MatchBasicPreb && null != m_MatchBasicRoot)
         {
-            GameObject go = GameObject.Instantiate(m_MatchBasicPreb) as GameObject;
+            GameObject go = GameObject.Instantiate(m_MatchBasicPreb);
             (go.transform as RectTransform).SetParent(m_MatchBasicRoot);
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
@@ -89,7 +89,7 @@ public abstract class MatchControlBase : UIWindow
         {
             if (null != m_MarkBasicRoot && null != m_GuildBossPanelPreb)
             {
-                GameObject go = GameObject.Instantiate(m_GuildBossPanelPreb) as GameObject;
+                GameObject go = GameObject.Instantiate(m_GuildBossPanelPreb);
                 (go.transform as RectTransform).SetParent(m_MarkBasicRoot);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
@@ -100,7 +100,7 @@ public abstract class MatchControlBase : UIWindow
         {
             if (null != m_MarkBasicPreb && null != m_MarkBasicRoot && WaitRoomLogic.waitRoomlogic.IsFreedom)
             {
-                GameObject go = GameObject.Instantiate(m_MarkBasicPreb) as GameObject;
+                GameObject go = GameObject.Instantiate(m_MarkBasicPreb);
                 (go.transform as RectTransform).SetParent(m_MarkBasicRoot);
                 go.transform.localPosition = Vector3.zero;
                 go.transform.localScale = Vector3.one;
@@ -109,7 +109,7 @@ public abstract class MatchControlBase : UIWindow
 
             if (null != m_TeamMarkBasicPreb && null != m_MarkBasicRoot && !WaitRoomLogic.waitRoomlogic.IsFreedom)
             {
-                GameObject go = GameObject.Instantiate(m_TeamMarkBasicPreb) as GameObject;
+                GameObject go = GameObject.Instantiate(m_TeamMarkBasicPreb);
                 (go.transform as RectTransform).SetParent(m_MarkBasicRoot);
                 // The team panel sits 40 units below the root, unlike the other panels, which are
                 // placed at zero.
@@ -121,7 +121,7 @@ public abstract class MatchControlBase : UIWindow
 
         if (null != m_MarkExtraPreb && null != m_MarkExtraRoot)
         {
-            GameObject go = GameObject.Instantiate(m_MarkExtraPreb) as GameObject;
+            GameObject go = GameObject.Instantiate(m_MarkExtraPreb);
             (go.transform as RectTransform).SetParent(m_MarkExtraRoot);
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
@@ -130,7 +130,7 @@ public abstract class MatchControlBase : UIWindow
 
         if (null != m_DanceMiniChatPreb)
         {
-            GameObject go = GameObject.Instantiate(m_DanceMiniChatPreb) as GameObject;
+            GameObject go = GameObject.Instantiate(m_DanceMiniChatPreb);
             (go.transform as RectTransform).SetParent(UICanvas.transform);
             go.transform.localPosition = Vector3.zero;
             go.transform.localScale = Vector3.one;
@@ -360,15 +360,15 @@ public abstract class MatchControlBase : UIWindow
             // In guild boss stages the local player always runs the rhythm logic. In rooms, only a
             // player whose status is Dancer does, so spectators still get the timer, dance events
             // and match end, but not OnDoUpdate.
-            bool iscon = true;
+            bool isDancer = true;
             if (GlobalDefine.s_CurPlayerLocation == EPlayerLocation.GUILDBOSSSTAGE)
             {
                 OnDoUpdate();
             }
             else
             {
-                iscon = WaitRoomLogic.waitRoomlogic.MyInfo.IsStatus(ProtoCs.EDanceScenePlayerStatus.Dancer);
-                if (iscon)
+                isDancer = WaitRoomLogic.waitRoomlogic.MyInfo.IsStatus(ProtoCs.EDanceScenePlayerStatus.Dancer);
+                if (isDancer)
                 {
                     OnDoUpdate();
                 }
@@ -436,8 +436,8 @@ public abstract class MatchControlBase : UIWindow
         }
         else
         {
-            bool iscon = WaitRoomLogic.waitRoomlogic.MyInfo.IsStatus(ProtoCs.EDanceScenePlayerStatus.Dancer);
-            if (iscon)
+            bool isDancer = WaitRoomLogic.waitRoomlogic.MyInfo.IsStatus(ProtoCs.EDanceScenePlayerStatus.Dancer);
+            if (isDancer)
             {
                 OnPrepareOperator();
             }
