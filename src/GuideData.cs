@@ -78,11 +78,11 @@ public class GuideData
             }
 
             //需要触发的操作
-            if (info.Status == 3 //重新触发
-                && info.TemplateId != 147//播报任务和聊天频道引导冲突
-                && info.TemplateId != 148)//播报任务和商城引导冲突
+            if (info.Status == (byte)AcceptedQuestStatus.Completed //重新触发
+                && info.TemplateId != (int)EGuideQuestId.HornChat//播报任务和聊天频道引导冲突
+                && info.TemplateId != (int)EGuideQuestId.ShoppingMall)//播报任务和商城引导冲突
             {
-                // Status 3 is the same value QuestIsCompleted tests. Resetting first makes the
+                // Completed is the same value QuestIsCompleted tests. Resetting first makes the
                 // CompleteTaskMenu step equal to NextStep, so the following Trigger passes the
                 // NextStep gate in every proc.
                 ResetNextStep(EGuideStep.Quest_CompleteTaskMenu);

@@ -38,9 +38,9 @@ public abstract class GuideProcBase
     { 
         get
         {
-            // Status 3 is the same value that AddGuideProc treats as a re-trigger into the
+            // Completed is the same value that AddGuideProc treats as a re-trigger into the
             // completion flow.
-            return QuestInfo.Status == 3;
+            return QuestInfo.Status == (byte)AcceptedQuestStatus.Completed;
         }
     }
 

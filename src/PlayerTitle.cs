@@ -237,7 +237,7 @@ public class PlayerTitle : MonoBehaviour {
 				if (LoginLogic.loginLogic.MMUseData.IsMMVIP) {
 					// Membership levels 1 and 2 use the first sprite, and every other level uses
 					// the second.
-					m_MomoSprite.sprite = LoginLogic.loginLogic.MMUseData.MMVIPLevel == 1 || LoginLogic.loginLogic.MMUseData.MMVIPLevel == 2? m_MomoSpriteArr[0] : m_MomoSpriteArr[1];
+					m_MomoSprite.sprite = LoginLogic.loginLogic.MMUseData.MMVIPLevel == (int)Protocols.EMomoMemberType.Normal || LoginLogic.loginLogic.MMUseData.MMVIPLevel == (int)Protocols.EMomoMemberType.Annual? m_MomoSpriteArr[0] : m_MomoSpriteArr[1];
 					m_MomoSprite.gameObject.SetActive(true);
 					
 					Bounds momoSpriteBounds = InverseTransformBounds(m_MomoSprite.transform, m_MomoSprite.renderer.bounds);
@@ -251,7 +251,7 @@ public class PlayerTitle : MonoBehaviour {
 				}
 			}
 			else if (OwnPlayer.PlayerAttr.AttrData.IsMomoMember) {
-				m_MomoSprite.sprite = OwnPlayer.PlayerAttr.AttrData.MomoMemberLevel == 1 || OwnPlayer.PlayerAttr.AttrData.MomoMemberLevel == 2? m_MomoSpriteArr[0] : m_MomoSpriteArr[1];
+				m_MomoSprite.sprite = OwnPlayer.PlayerAttr.AttrData.MomoMemberLevel == (int)Protocols.EMomoMemberType.Normal || OwnPlayer.PlayerAttr.AttrData.MomoMemberLevel == (int)Protocols.EMomoMemberType.Annual? m_MomoSpriteArr[0] : m_MomoSpriteArr[1];
 				m_MomoSprite.gameObject.SetActive(true);
 				
 				Bounds momoSpriteBounds = InverseTransformBounds(m_MomoSprite.transform, m_MomoSprite.renderer.bounds);
@@ -614,40 +614,40 @@ public class PlayerTitle : MonoBehaviour {
 		}
 		
 		
-		List<MedalItem> shootFoodArr = new List<MedalItem> ();
-		int checkSum = 0;
+		List<MedalItem> shownMedals = new List<MedalItem> ();
+		int shownCount = 0;
 		for (int i = 0; i < dealMedalIdList.Count; i++) {
 			// The count of MedalItem slots also bounds how many medals are shown, even if it is
 			// below m_MaxMedalQuantity.
-			if (checkSum >= m_MedalSprites.Length) {
+			if (shownCount >= m_MedalSprites.Length) {
 				break;
 			}
 			if (dealMedalIdList[i] > 0) {
-				m_MedalSprites[checkSum].Init(dealMedalIdList[i]);
-				m_MedalSprites[checkSum].SetViewVisible(true);
-				shootFoodArr.Add(m_MedalSprites[checkSum]);	
-				checkSum++;
+				m_MedalSprites[shownCount].Init(dealMedalIdList[i]);
+				m_MedalSprites[shownCount].SetViewVisible(true);
+				shownMedals.Add(m_MedalSprites[shownCount]);	
+				shownCount++;
 			}
 		}
 		// Slots left over from a previous refresh with more medals are hidden here.
-		if (checkSum < m_MedalSprites.Length) {
-			for (int i = checkSum; i < m_MedalSprites.Length; i++) {
+		if (shownCount < m_MedalSprites.Length) {
+			for (int i = shownCount; i < m_MedalSprites.Length; i++) {
 				m_MedalSprites[i].gameObject.SetActive (false);
 			}
 		}
 		
 		
-		if (shootFoodArr.Count > 0) {
-			float foodDisance = 0.6f;
+		if (shownMedals.Count > 0) {
+			float medalDistance = 0.6f;
 			// Medals are spaced 0.6 apart around middleIndex. For 3 medals middleIndex is 1,
 			// giving x = -0.6, 0, 0.6. For 4 medals it is 2, giving x = -1.2, -0.6, 0, 0.6.
-			int middleIndex = shootFoodArr.Count/2; 
-			for (int i = 0; i < shootFoodArr.Count; i++) {
+			int middleIndex = shownMedals.Count/2; 
+			for (int i = 0; i < shownMedals.Count; i++) {
 				
-				Vector3 pos = new Vector3(0, shootFoodArr[i].transform.localPosition.y, 0);
-				pos.x += (i-middleIndex) * foodDisance;
-				shootFoodArr[i].transform.localPosition = pos;
-				shootFoodArr[i].gameObject.SetActive(true);	
+				Vector3 pos = new Vector3(0, shownMedals[i].transform.localPosition.y, 0);
+				pos.x += (i-middleIndex) * medalDistance;
+				shownMedals[i].transform.localPosition = pos;
+				shownMedals[i].gameObject.SetActive(true);	
 			}
 		}
 	}
