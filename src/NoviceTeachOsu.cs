@@ -174,17 +174,14 @@ public class NoviceTeachOsu : NoviceTeachMatchBase
             // 持续时间
             if (m_fOsuMarkTime >= m_fOsuRoundTime)
             {
-                // Subtracting rather than zeroing keeps the overshoot, and this frame's time is
-                // still counted, so round boundaries do not drift over time.
-                m_fOsuMarkTime += DeltaTime - m_fOsuRoundTime;
+                // Subtracting rather than zeroing keeps the overshoot, so round boundaries do not
+                // drift over time.
+                m_fOsuMarkTime -= m_fOsuRoundTime;
                 // 结算洋流标记
                 var eRankType = m_OsuMatchMark.HandleOsuRound();
                 UpdateDanceAni(eRankType);
             }
-            else
-            {
-                m_fOsuMarkTime += DeltaTime;
-            }
+            m_fOsuMarkTime += DeltaTime;
         }
     }
 
